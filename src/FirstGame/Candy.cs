@@ -1,0 +1,39 @@
+using Util;
+using UnityEngine;
+
+namespace FirstGame
+{
+    /// <summary>
+    /// Close-up view with no clickable spots of its own. It only sets up its flag keys on top of
+    /// KakudaiBase.
+    /// </summary>
+    public class Candy : KakudaiBase {
+
+        public Candy() {}
+        
+        override public void Init()
+        {
+            base.Init();
+            
+            // The flag keys are built after base.Init, from this instance plus the suffix.
+            keyInit   = Utils.CreateFlagKey(this, "INIT");
+            keyOnView = Utils.CreateFlagKey(this, "ONVIEW");
+        }
+
+        override public void InitOnlyOnce()
+        {
+            base.InitOnlyOnce();
+        }
+        
+        override protected void OnView()
+        {
+            Debug.Log("Kaban::OnView()");
+            base.OnView();
+            
+        }
+        override protected void OnViewOnlyOnce()
+        {
+            base.OnViewOnlyOnce();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class SceneBase : MonoBehaviour {
+
+
+	public string defaultTarget;
+
+	void Start() {}
+
+	void Update() {}
+
+	/// <summary>
+	/// Same as PlaceBase.OnView but for locals; the extra false argument is passed only in continue
+	/// mode.
+	/// </summary>
+	public void OnView(string localName, float xpos)
+	{
+		Debug.Log("PlaceBase::OnView()");
+
+		if(SingletonMonoBehaviour<GameManager>.Instance.CONTINUE_MODE)
+		{
+			SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(null, 0f, false);
+		}
+		else
+		{
+			if(string.IsNullOrEmpty(localName))
+			{
+				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(defaultTarget, xpos);
+			}
+			else
+			{
+				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(localName, xpos);
+			}
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace SecondGame
+{
+	/// <summary>
+	/// Magnified view for the hitomi_school member that LocalMain adds, with only the standard
+	/// keys.
+	/// </summary>
+	public class Hitomi_School : KakudaiBase
+	{
+		public Hitomi_School()
+		{
+		}
+
+		public override void Init()
+		{
+			base.Init();
+
+			//キーの初期化
+			this.keyInit = Utils.CreateFlagKey(this, "INIT");
+			// Keys are built from this object, so this view's flags stay separate.
+			this.keyOnView = Utils.CreateFlagKey(this, "ONVIEW");
+		}
+
+		//素
+		public override void InitOnlyOnce()
+		{
+			base.InitOnlyOnce();
+		}
+
+		//準備された素材=キー
+		protected override void OnView()
+		{
+			Debug.Log("Kaban::OnView()");
+			base.OnView();
+		}
+
+		//素
+		protected override void OnViewOnlyOnce()
+		{
+			base.OnViewOnlyOnce();
+		}
+	}
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+using System.Collections;
+
+namespace SixthGame_Coast_Scene1
+{
+	public class LocalMain : LocalBase
+	{
+		public ClickPoint click1;
+		public ClickPoint click2;
+		
+		public MobTachie hitomi;
+		public MobTachie kuma;
+		
+		private ChatState chat1;
+		
+		private ChatState chat2;
+
+		public LocalMain ()
+		{
+		}
+		
+		public void ClickFunc () 
+		{
+			
+		}
+
+		/// <summary>
+		/// 会話終了後に実行
+		/// </summary>
+		public void ChatFunc2 () 
+		{
+			kuma.FadeOut();
+			SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag("JOIN_KUMA", true);
+			SFAProject.SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("kuma", string.Empty, false);
+		}
+		
+		public override void Init ()
+		{
+			base.Init ();
+			
+			keyInit = Utils.CreateFlagKey(this, "INIT");
+			keyOnView = Utils.CreateFlagKey(this, "ONVIEW");
+			chat1 = new ChatState(this, "chat1", null, null, false);
+			chat2 = new ChatState(this, "chat2", ChatFunc2, null, false);
+			
+			Hashtable action1 = new Hashtable(){
+				{"target", click1},
+				{"obj", this},
+			};
+			Hashtable action2 = new Hashtable(){
+				{"target", click2},
+				{"obj", this},
+			};
+			
+			click1.SetKey (this, new NormalAction (action1));
+			click2.SetKey (this, new NormalAction (action2));
+			
+			hitomi.SetKey(this, TachiePosition.RIGHT, 0.5f);
+			kuma.SetKey(this, TachiePosition.RIGHT, 1f);
+			
+		}
+
+		/// <summary>
+		/// Runs once: adds hitomi_private to the party and gives the memo and origamis without a
+		/// message, with all four konauka checks set.
+		/// </summary>
+		public override void InitOnlyOnce ()
+		{
+			base.InitOnlyOnce ();
+			
+			SFAProject.SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("hitomi_private", string.Empty, true);
+			hitomi.VisibleOn();
+			
+			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("memo", true);
+			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("origamis", true);
+			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetMemoOK();
+			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetWeatherOK();
+			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetReadyOK();
+			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiOK();
+		}
+		
+		protected override void OnView ()
+		{
+			Debug.Log ("LocalMain::OnView()");
+			
+			base.OnView ();
+			
+			SFAProject.SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
+			
+			// GET_MONSHO comes from picking up the small hammer in Local2; returning here with it
+			// set starts the bear-joining chat again on every view.
+			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("GET_MONSHO")) {
+				SFAProject.SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat2);
+			}
+			// The left arrow goes to Scene2 with a value of -320.
+			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetLeftArrow(Util.ChangeAreaType.scene, null, "Scene2", null, -320f);
+			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+		}
+		
+		protected override void OnViewOnlyOnce ()
+		{
+			base.OnViewOnlyOnce ();
+			// The opening chat runs only the first time this view is entered.
+			SFAProject.SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat1);
+		}
+	}
+}
