@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using TUIOsharp;
 
 /// <summary>
 /// Confirmation dialog whose visibility and "answered yes" state are kept in small flags, so a

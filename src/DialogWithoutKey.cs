@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using TUIOsharp;
 
 /// <summary>
 /// Dialog with no saved flags: it keeps no state over a continue, and its text comes only from

@@ -1,4 +1,3 @@
- using TUIOsharp.DataProcessors;
  using Lanvavan;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TUIOsharp;
-using TUIOsharp.DataProcessors;
 
 /// <summary>
 /// Arrow shows only after SetState has supplied a target; InitArrow clears that, so ShowArrow does

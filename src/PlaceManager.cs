@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 
-using TUIOsharp;
 using Lanvavan;
 
 public class PlaceManager : SingletonMonoBehaviour<PlaceManager> {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TUIOsharp;
-using TUIOsharp.DataProcessors;
-using TUIOsharp.Entities;
 using Util;
 
 /// <summary>

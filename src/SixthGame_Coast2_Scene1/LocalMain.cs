@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic; // List 用
 using SmartPhoneMenu;
-using TUIOsharp.Entities;
 
 namespace SixthGame_Coast2_Scene1
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic; // List 用
 using SmartPhoneMenu;
-using TUIOsharp.Entities;
 
 namespace SixthGame_House_Scene1
 {

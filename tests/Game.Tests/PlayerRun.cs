@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>
+/// Starts the player as a user does, types the commands into it and keeps what it printed. Each run
+/// has its own save folder unless one is handed on.
+/// </summary>
+public sealed class PlayerRun
+{
+	public string DataDir { get; }
+	public string Output { get; private set; } = "";
+
+	public PlayerRun(string dataDir = null)
+	{
+		DataDir = dataDir ?? Directory.CreateTempSubdirectory("game-test").FullName;
+	}
+
+	public string SavePath { get { return Path.Combine(DataDir, "SaveData.dat"); } }
+
+	/// <summary>Runs the player with the arguments and commands, one a line, and returns its output.</summary>
+	public string Play(string args, params string[] commands)
+	{
+		var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll") + " " + args)
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			UseShellExecute = false,
+		};
+		info.Environment["GAME_DATA_DIR"] = DataDir;
+		using (var process = Process.Start(info))
+		{
+			process.ErrorDataReceived += (s, e) => { };
+			process.BeginErrorReadLine();
+			var reading = process.StandardOutput.ReadToEndAsync();
+			foreach (var command in commands) process.StandardInput.WriteLine(command);
+			process.StandardInput.Close();
+			if (!process.WaitForExit(120000))
+			{
+				process.Kill();
+				throw new TimeoutException("the player did not finish: " + string.Join("; ", commands));
+			}
+			Output = reading.Result;
+		}
+		return Output;
+	}
+}
