@@ -9,6 +9,9 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class FlagManager : SingletonMonoBehaviour<FlagManager> {
 
+    public const string INIT = "INIT";
+    public const string ONVIEW = "ONVIEW";
+
     void Awake () {
         if (this != Instance){
             Debug.Log("FlagManager::Awake() Already exists Instance!!! Destroy this!!!!");

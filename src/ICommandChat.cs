@@ -1,5 +1,15 @@
 using UnityEngine;
 
+/// <summary>
+/// A chat line command: ChatManager runs it for a line "Tag:...", split on ':'.
+/// </summary>
+public interface ICommandChat
+{
+	string Tag { get; }
+
+	void Command(string[] command);
+}
+
 
 
 	/// <summary>

@@ -143,7 +143,7 @@ public class MessageManager : SingletonMonoBehaviour<MessageManager>
     ShowMessage(mes);
   }
 
-  public void ShowMessage(string mes)
+  public void ShowMessage(string mes, bool isUse = false)
   {
     textForPlace.text = mes;
     FadeOutMessageForPlace();

@@ -39,11 +39,11 @@ namespace FifthGame_Coast_Scene2
 		private void UseChatFunc1(){
 			// Runs when stick_a is used on click3; it gives the memo, sets the four KonaukaManager
 			// checks, and moves click3 on to the matatabi use.
-			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.SetItemById("memo", "GET_ITEM_MEMO1");
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetMemoOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetWeatherOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetReadyOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiOK();
+			SingletonMonoBehaviour<ItemManager>.Instance.SetItemById("memo", "GET_ITEM_MEMO1");
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetMemoOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetWeatherOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetReadyOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiOK();
 			// click3 goes through its states in order: stick_a use, then matatabi use (state3_2),
 			// then a plain click (state3_3).
 			click3.SetState (state3_2);
@@ -142,16 +142,16 @@ namespace FifthGame_Coast_Scene2
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
 			
 			// The shard set by BOX_HAHEN_ON stays visible each time the view is entered.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("BOX_HAHEN_ON")) {
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("BOX_HAHEN_ON")) {
 				hahenMob.VisibleOn();
 			}
 			
 			// The right arrow leads to Scene1 with a value of 320.
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetRightArrow(Util.ChangeAreaType.scene, null, "Scene1", null, 320f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetRightArrow(Util.ChangeAreaType.scene, null, "Scene1", null, 320f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 			
 		}
 		
@@ -164,14 +164,14 @@ namespace FifthGame_Coast_Scene2
 		{
 			Debug.Log ("::HatugenFunc()");
 			
-			if (!SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("USE_MATATABI")) {
+			if (!SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("USE_MATATABI")) {
 				return false;
 			}
 			
 			// Without the USE_MATATABI flag this returns false, so the spoken answer is not
 			// handled here; once it is set, both a correct and a wrong answer return true.
-			if (SFAProject.SingletonMonoBehaviour<HatugenManager>.Instance.CheckAnswer(this, "CAT_AWAY", arg)) {
-				SFAProject.SingletonMonoBehaviour<ChatManager>.Instance.StartChat(hatugenChat1);
+			if (SingletonMonoBehaviour<HatugenManager>.Instance.CheckAnswer(this, "CAT_AWAY", arg)) {
+				SingletonMonoBehaviour<ChatManager>.Instance.StartChat(hatugenChat1);
 				Debug.Log ("正解！！");
 				return true;
 			} else {

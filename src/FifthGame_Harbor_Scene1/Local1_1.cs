@@ -21,7 +21,7 @@ namespace FifthGame_Harbor_Scene1
 		
 		public void ChatFunc1 ()
 		{
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Main", 0f, false);
+			SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Main", 0f, false);
 		}
 		
 		/// <summary>
@@ -30,7 +30,7 @@ namespace FifthGame_Harbor_Scene1
 		public void UseChatFunc1(){
 			
 			// Both chats end by going back to Main, where the flags set here decide what is shown.
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Main", 0f, false);
+			SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Main", 0f, false);
 			
 		}
 
@@ -81,17 +81,17 @@ namespace FifthGame_Harbor_Scene1
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea7loop", 0.5f, false);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea7loop", 0.5f, false);
 			
 			// LAST_KUMA_CLICKED is set by the bear click in the harbor main view; after it the
 			// foot is hidden and the spot takes the handkerchief.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("LAST_KUMA_CLICKED")) {
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("LAST_KUMA_CLICKED")) {
 				footMob.VisibleOff();
 				click1.SetState (state1_2);
 			}
 			
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 0f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 0f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()

@@ -31,7 +31,7 @@ namespace FifthGame_Harbor_Scene1
 		/// </summary>
 		public void chatFuncSelect1 () 
 		{
-			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.ChangeInfo("stick_a", "stick_b");
+			SingletonMonoBehaviour<ItemManager>.Instance.ChangeInfo("stick_a", "stick_b");
 			click2.VisibleOn();
 		}
 		
@@ -123,28 +123,28 @@ namespace FifthGame_Harbor_Scene1
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea7loop", 0.5f, false);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea7loop", 0.5f, false);
 			
 			// The checks run from the latest story point to the earliest, so only the furthest
 			// flag reached takes effect; USE_HANDKERCHIED_FISH overrides all the others.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("USE_HANDKERCHIED_FISH")) {
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("USE_HANDKERCHIED_FISH")) {
 				click2.VisibleOff();
-			} else if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("LAST_KUMA_CLICKED")) {
+			} else if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("LAST_KUMA_CLICKED")) {
 				click2.VisibleOn();
-			} else if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("RUMI_RUNAWAY")) {
+			} else if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("RUMI_RUNAWAY")) {
 				kumaMob2.VisibleOn();
 				click1.SetState(state1_3);
 				kumaMob.VisibleOff();
 				click2.VisibleOff();
-			} else if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("FISHERMAN_FOOT")) {
+			} else if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("FISHERMAN_FOOT")) {
 				click2.VisibleOff();
 				click1.SetState(state1_2);
 				click1.VisibleOn();
 			}
 			
 			// The return arrow goes to the Coast place, Scene2, with a value of -200.
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.place, "Coast", "Scene2", null, -200f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.place, "Coast", "Scene2", null, -200f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()

@@ -181,6 +181,7 @@ namespace Lanvavan {
         }
     }
 
+}
     /// <summary>
     /// Owns the chat log. It loads scripted conversations, runs them one line per DoKaiwa call, and
     /// keeps the on-screen node count bounded through chatNodeQueue.
@@ -858,4 +859,3 @@ namespace Lanvavan {
         }
     }
 
-}

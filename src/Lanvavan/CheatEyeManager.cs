@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Collections;
 
-namespace Lanvavan {
     /// <summary>
     /// Tracks the limited hint eye uses. The count is stored in save data, and CHEAT_EYE stays true
     /// once an eye has been used.
@@ -105,4 +104,3 @@ namespace Lanvavan {
         }
 
     }
-}

@@ -141,9 +141,9 @@ namespace SeventhGame_Landavan_Scene1
 
             rainMob.SetKey(this);
             rumiMob.SetKey(this, 0.5f);
-			keiMobT.SetKey(this, Lanvavan.TachiePosition.RIGHT);
-            keiGriimMobT.SetKey(this, Lanvavan.TachiePosition.RIGHT);
-            dogMobT.SetKey(this, Lanvavan.TachiePosition.CENTER);
+			keiMobT.SetKey(this, TachiePosition.RIGHT);
+            keiGriimMobT.SetKey(this, TachiePosition.RIGHT);
+            dogMobT.SetKey(this, TachiePosition.CENTER);
 
             // selectChat1 and selectChat2 are the panel's two outcomes. Swapping them swaps the
             // endings.

@@ -28,15 +28,15 @@ namespace SixthGame
 		/// </summary>
 		public void UseKonaukaFunc () {
 			
-			SFAProject.SingletonMonoBehaviour<HatugenManager>.Instance.FugaFugaOff();
+			SingletonMonoBehaviour<HatugenManager>.Instance.FugaFugaOff();
 			
 			hitParticle.VisibleOn();
 			hitomi_a.VisibleOn();
 			hitomi_saru.VisibleOff();
-			SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag ("HITOMI_SARUGUTUWA_OFF", true);
+			SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag ("HITOMI_SARUGUTUWA_OFF", true);
 			// The konauka is marked not genki and sent back after use.
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiNG();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.KonaukaReturn();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiNG();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.KonaukaReturn();
 		}
 
 		public override void Init ()
@@ -75,7 +75,7 @@ namespace SixthGame
 			
 			// The muzzled sprite and the click spot are only shown while HatugenManager reports
 			// fugafuga.
-			if (SFAProject.SingletonMonoBehaviour<HatugenManager>.Instance.IsFugaFuga()) {
+			if (SingletonMonoBehaviour<HatugenManager>.Instance.IsFugaFuga()) {
 				hitomi_a.VisibleOff();
 				hitomi_saru.VisibleOn();
 				click1.VisibleOn();

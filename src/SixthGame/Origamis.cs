@@ -41,7 +41,7 @@ namespace SixthGame
 			base.OnView ();
 			
 			// Both branches are empty, so HITOMI_SARUGUTUWA_OFF changes nothing in this view.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag("HITOMI_SARUGUTUWA_OFF")) {
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag("HITOMI_SARUGUTUWA_OFF")) {
 				
 			} else {
 				

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic; // List 用
-using SmartPhoneMenu;
 
 namespace SixthGame_Coast2_Scene1
 {

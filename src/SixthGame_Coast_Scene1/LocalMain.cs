@@ -30,8 +30,8 @@ namespace SixthGame_Coast_Scene1
 		public void ChatFunc2 () 
 		{
 			kuma.FadeOut();
-			SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag("JOIN_KUMA", true);
-			SFAProject.SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("kuma", string.Empty, false);
+			SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag("JOIN_KUMA", true);
+			SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("kuma", string.Empty, false);
 		}
 		
 		public override void Init ()
@@ -68,15 +68,15 @@ namespace SixthGame_Coast_Scene1
 		{
 			base.InitOnlyOnce ();
 			
-			SFAProject.SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("hitomi_private", string.Empty, true);
+			SingletonMonoBehaviour<MemberManager>.Instance.SetMemberByID("hitomi_private", string.Empty, true);
 			hitomi.VisibleOn();
 			
-			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("memo", true);
-			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("origamis", true);
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetMemoOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetWeatherOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetReadyOK();
-			SFAProject.SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiOK();
+			SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("memo", true);
+			SingletonMonoBehaviour<ItemManager>.Instance.SetItemByIdWithNoMessage("origamis", true);
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetMemoOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetWeatherOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetReadyOK();
+			SingletonMonoBehaviour<KonaukaManager>.Instance.SetKonaukaGenkiOK();
 		}
 		
 		protected override void OnView ()
@@ -85,23 +85,23 @@ namespace SixthGame_Coast_Scene1
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
 			
 			// GET_MONSHO comes from picking up the small hammer in Local2; returning here with it
 			// set starts the bear-joining chat again on every view.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("GET_MONSHO")) {
-				SFAProject.SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat2);
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("GET_MONSHO")) {
+				SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat2);
 			}
 			// The left arrow goes to Scene2 with a value of -320.
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetLeftArrow(Util.ChangeAreaType.scene, null, "Scene2", null, -320f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetLeftArrow(Util.ChangeAreaType.scene, null, "Scene2", null, -320f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()
 		{
 			base.OnViewOnlyOnce ();
 			// The opening chat runs only the first time this view is entered.
-			SFAProject.SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat1);
+			SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat1);
 		}
 	}
 }

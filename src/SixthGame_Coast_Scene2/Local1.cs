@@ -19,7 +19,7 @@ namespace SixthGame_Coast_Scene2
 		/// </summary>
 		public void DialogFunc ()
 		{
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.ChangePlace("House", null, 0f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.ChangePlace("House", null, 0f);
 		}
 
 		public override void Init ()
@@ -53,12 +53,12 @@ namespace SixthGame_Coast_Scene2
 			base.OnView ();
 			
 			// Once the bear has joined, click1 opens the dialog; before that it is a plain click.
-			if (SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("JOIN_KUMA")) {
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("JOIN_KUMA")) {
 				click1.SetState(state1_2);
 			}
 			
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 320f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 320f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()

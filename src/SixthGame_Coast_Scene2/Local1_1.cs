@@ -30,8 +30,8 @@ namespace SixthGame_Coast_Scene2
 		public void ClickFunc2 ()
 		{
 			// The flag is set before the view changes so it is already set when Local1 is entered.
-			SFAProject.SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag ("UNLOCK_KOYA", true);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Local1", 0f, false);
+			SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag ("UNLOCK_KOYA", true);
+			SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal("Local1", 0f, false);
 		}
 		
 		public void ChatFunc1 ()
@@ -80,8 +80,8 @@ namespace SixthGame_Coast_Scene2
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Local1", 0f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Local1", 0f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()

@@ -53,7 +53,7 @@ namespace SixthGame_Coast_Scene2
 			
 			// The shovel is removed only after the second dig; the first use keeps it through
 			// leaveTarget.
-			SFAProject.SingletonMonoBehaviour<ItemManager>.Instance.RemoveIconById("shovel");
+			SingletonMonoBehaviour<ItemManager>.Instance.RemoveIconById("shovel");
 		}
 
 		public override void Init ()
@@ -125,8 +125,8 @@ namespace SixthGame_Coast_Scene2
 			
 			base.OnView ();
 			
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 100f);
-			SFAProject.SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
+			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow(Util.ChangeAreaType.local, null, null, "Main", 100f);
+			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible();
 		}
 		
 		protected override void OnViewOnlyOnce ()

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic; // List 用
-using SmartPhoneMenu;
 
 namespace SixthGame_House_Scene2
 {

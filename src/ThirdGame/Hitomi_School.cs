@@ -38,8 +38,8 @@ public class Hitomi_School : KakudaiBase
 		use1Args.Add("obj", this);
 		use1Args.Add("idList", new List<string>{"juice1"});
 		use1Args.Add("useFunc", new System.Action(UseJuiceFunc));
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.UseAction(use1Args),
+		click1.SetKey(this, new IClickState[]{
+			new UseAction(use1Args),
 		});
 	}
 

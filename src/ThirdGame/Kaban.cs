@@ -38,8 +38,8 @@ public class Kaban : KakudaiBase
 		take1Args.Add("obj", this);
 		take1Args.Add("itemID", "bin_b");
 		take1Args.Add("clickFunc", new System.Action(ClickFunc1));
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.GetItemAction(take1Args),
+		click1.SetKey(this, new IClickState[]{
+			new GetItemAction(take1Args),
 		});
 
 		// Both bag visuals are keyed to this object so their visibility is tracked with its flags.

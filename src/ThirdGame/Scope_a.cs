@@ -42,8 +42,8 @@ public class Scope_a : KakudaiBase
 		useArgs.Add("idList", new List<string>{"lens"});
 		useArgs.Add("useFunc", new System.Action(UseFunction1));
 		useArgs.Add("useSound", "lock1");
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.UseAction(useArgs),
+		click1.SetKey(this, new IClickState[]{
+			new UseAction(useArgs),
 		});
 		
 		// All three visuals are keyed to this object so their on/off state is tracked with its

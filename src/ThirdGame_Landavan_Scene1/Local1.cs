@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -112,19 +111,19 @@ public class Local1 : LocalBase
 		placeArgs2.Add("xPos", 0f);
 
 		// The states are kept in fields so ChatFunc1 and OnView can switch click1 to them later.
-		state1_2 = new ThirdGame_Landavan.UseAction(change1Args);
-		state1_3 = new ThirdGame_Landavan.UseAction(change2Args);
+		state1_2 = new UseAction(change1Args);
+		state1_3 = new UseAction(change2Args);
 		state2_2 = new ChangeAreaAction(placeArgs2);
 
 		// The order is look, coin, scope. SetState jumps straight to a later entry.
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(take1Args),
+		click1.SetKey(this, new IClickState[]{
+			new NormalAction(take1Args),
 			state1_2,
 			state1_3,
 		});
 
-		click2.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.ChangeAreaAction(placeArgs),
+		click2.SetKey(this, new IClickState[]{
+			new ChangeAreaAction(placeArgs),
 		});
 
 		click3.SetKey(this, new IClickState[]{

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -37,8 +36,8 @@ public class Local1_1 : LocalBase
 		take2Args.Add("itemID", "coin");
 		take2Args.Add("mob", coinMob);
 		
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(take1Args),
+		click1.SetKey(this, new IClickState[]{
+			new NormalAction(take1Args),
 		});
 		click2.SetKey(this, new IClickState[]{
 			new GetItemAction(take2Args),

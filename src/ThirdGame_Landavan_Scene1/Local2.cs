@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -105,15 +104,15 @@ public class Local2 : LocalBase
 
 		// This is built before the SetKey calls, since it is both listed in click3 and reached by
 		// ClickFunc3.
-		state3_2 =  new ThirdGame_Landavan.GetItemAction(click3Args2);
+		state3_2 =  new GetItemAction(click3Args2);
 
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.UseAction(useArgs1),
+		click1.SetKey(this, new IClickState[]{
+			new UseAction(useArgs1),
 		});
-		click2.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.UseAction(useArgs2),
+		click2.SetKey(this, new IClickState[]{
+			new UseAction(useArgs2),
 		});
-		click3.SetKey(this, new ThirdGame_Landavan.IClickState[]{
+		click3.SetKey(this, new IClickState[]{
 			new NormalAction(click3Args),
 			state3_2,
 		});

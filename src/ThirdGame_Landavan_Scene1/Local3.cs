@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -39,8 +38,8 @@ public class Local3 : LocalBase
 		// Entering "Scene3" places the view at x -320.
 		place1Args.Add("xPos", -320f);
 
-		area1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.ChangeAreaAction(place1Args),
+		area1.SetKey(this, new IClickState[]{
+			new ChangeAreaAction(place1Args),
 		});
     }
 

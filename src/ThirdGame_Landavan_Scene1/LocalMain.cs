@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -52,14 +51,14 @@ public class LocalMain : LocalBase
 
 		chat1 = new ChatState(this, "chat1", new System.Action(ChatFunc1), null, false);
 
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(take1Args),
+		click1.SetKey(this, new IClickState[]{
+			new NormalAction(take1Args),
 		});
-		click2.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.ChangeAreaAction(place1Args),
+		click2.SetKey(this, new IClickState[]{
+			new ChangeAreaAction(place1Args),
 		});
-		click3.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.ChangeAreaAction(place2Args),
+		click3.SetKey(this, new IClickState[]{
+			new ChangeAreaAction(place2Args),
 		});
 
 

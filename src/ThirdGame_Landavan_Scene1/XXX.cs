@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Linq;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene1
 {
@@ -190,34 +189,34 @@ public class XXX : LocalBase
 		clickArgs5_2.Add("obj", this);
 		clickArgs5_2.Add("idList", new List<string>{"bin2"});
 		clickArgs5_2.Add("useChat", chat2);
-		action5_2 = new ThirdGame_Landavan.UseAction(clickArgs5_2);
+		action5_2 = new UseAction(clickArgs5_2);
 
 		Hashtable clickArgs5_3 = new Hashtable();
 		clickArgs5_3.Add("target", click5);
 		clickArgs5_3.Add("obj", this);
 		clickArgs5_3.Add("idList", new List<string>{"emptyBottle1"});
 		clickArgs5_3.Add("useChat", chat4);
-		action5_3 = new ThirdGame_Landavan.UseAction(clickArgs5_3);
+		action5_3 = new UseAction(clickArgs5_3);
 
 
 
 
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(clickArgs1),
+		click1.SetKey(this, new IClickState[]{
+			new NormalAction(clickArgs1),
 		});
-		click2.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(clickArgs2),
+		click2.SetKey(this, new IClickState[]{
+			new NormalAction(clickArgs2),
 		});
-		click3.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(clickArgs3),
+		click3.SetKey(this, new IClickState[]{
+			new NormalAction(clickArgs3),
 		});
-		click4.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(clickArgs4),
+		click4.SetKey(this, new IClickState[]{
+			new NormalAction(clickArgs4),
 		});
 		// click5 moves from talk, to "bin2", to "emptyBottle1", and each step is set by code
 		// rather than by clicking.
-		click5.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.NormalAction(clickArgs5_1),
+		click5.SetKey(this, new IClickState[]{
+			new NormalAction(clickArgs5_1),
 			action5_2,
 			action5_3,
 		});

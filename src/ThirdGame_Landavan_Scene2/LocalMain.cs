@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using ThirdGame_Landavan;
 
 namespace ThirdGame_Landavan_Scene2
 {
@@ -49,8 +48,8 @@ public class LocalMain : LocalBase
 		take2Args.Add("target", click2);
 		take2Args.Add("obj", this);
 
-		click1.SetKey(this, new ThirdGame_Landavan.IClickState[]{
-			new ThirdGame_Landavan.UseAction(take1Args),
+		click1.SetKey(this, new IClickState[]{
+			new UseAction(take1Args),
 		});
 		click2.SetKey(this, new IClickState[]{
 			new NormalAction(take2Args),

@@ -127,7 +127,7 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 			{
 				if (!routines.Contains(r) || Time.frameCount < r.resumeFrame || Time.time < r.until) continue;
-				if (!Live(r.owner) || !Step(r)) routines.Remove(r);
+				if (r.owner.m_destroyed || !r.owner.gameObject.activeInHierarchy || !Step(r)) routines.Remove(r);
 			}
 			foreach (var mb in behaviours)
 			{
@@ -551,6 +551,7 @@ namespace UnityEngine
 					object value = f.GetValue(from);
 					Object mapped;
 					if (value is Object o && map.TryGetValue(o, out mapped)) value = mapped;
+					if (value is Events.ICopiedEvent e) value = e.CopyFor(t2 => t2 is Object o2 && map.TryGetValue(o2, out mapped) ? mapped : t2);
 					f.SetValue(to, value);
 				}
 			}

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI system (UnityEngine.Events, UnityEngine.EventSystems, UnityEngine.UI):
 // called members only. Nothing is drawn; the host raises the pointer events.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -10,9 +11,28 @@ namespace UnityEngine.Events
 
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	public class UnityEvent
+	/// <summary>A copied object's event calls the copies of the objects its listeners belonged to.</summary>
+	internal interface ICopiedEvent
+	{
+		object CopyFor(Func<object, object> map);
+	}
+
+	public class UnityEvent : ICopiedEvent
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
+
+		object ICopiedEvent.CopyFor(Func<object, object> map)
+		{
+			var copy = (UnityEvent)Activator.CreateInstance(GetType());
+			foreach (var call in calls) copy.calls.Add(Rebind(call, map));
+			return copy;
+		}
+
+		internal static T Rebind<T>(T call, Func<object, object> map) where T : Delegate
+		{
+			object target = map(call.Target);
+			return target == call.Target ? call : (T)Delegate.CreateDelegate(typeof(T), target, call.Method);
+		}
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
 
@@ -22,9 +42,16 @@ namespace UnityEngine.Events
 		}
 	}
 
-	public abstract class UnityEvent<T0>
+	public abstract class UnityEvent<T0> : ICopiedEvent
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+		object ICopiedEvent.CopyFor(Func<object, object> map)
+		{
+			var copy = (UnityEvent<T0>)Activator.CreateInstance(GetType());
+			foreach (var call in calls) copy.calls.Add(UnityEvent.Rebind(call, map));
+			return copy;
+		}
 
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
 
