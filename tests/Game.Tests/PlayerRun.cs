@@ -46,3 +46,17 @@ public sealed class PlayerRun
 		return Output;
 	}
 }
+
+public static class Output
+{
+	/// <summary>
+	/// A click on nothing: the player answers "no mark" and does nothing else, so a test puts it
+	/// before a look to read that look apart from the rest.
+	/// </summary>
+	public const string Mark = "click mark";
+
+	public static string[] Lines(this string output) { return output.Replace("\r", "").Split('\n'); }
+
+	/// <summary>What was printed between the marks: element 1 is what followed the first.</summary>
+	public static string[] Looks(this string output) { return output.Replace("\r", "").Split("no mark\n"); }
+}

@@ -1,0 +1,19 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+/// <summary>Reads a save file the game wrote, as the game reads it.</summary>
+public static class SaveFile
+{
+	public static SaveData Read(string path)
+	{
+		using (var stream = File.OpenRead(path))
+		{
+			var formatter = new BinaryFormatter { Binder = new VersionDeserializationBinder() };
+#pragma warning disable SYSLIB0011
+			return (SaveData)formatter.Deserialize(stream);
+#pragma warning restore SYSLIB0011
+		}
+	}
+
+	public static bool Big(this SaveData data, string key) { return data.bigKeys[key] is bool b && b; }
+}
