@@ -15,6 +15,9 @@ public static class Program
 	/// <summary>How long a long press holds before it is released.</summary>
 	const float PressSeconds = 1.5f;
 
+	/// <summary>How far a room scrolls either way from its centre.</summary>
+	const float ScrollReach = 320f;
+
 	public static int Main(string[] args)
 	{
 		string first = args.FirstOrDefault(a => !a.StartsWith("--")) ?? "Splash";
@@ -51,7 +54,10 @@ public static class Program
 			case "flick":
 				string[] f = rest.Split(' ');
 				var vector = new Vector2(float.Parse(f[1], CultureInfo.InvariantCulture), float.Parse(f[2], CultureInfo.InvariantCulture));
-				Target(f[0], go => Handle<TouchScript.Gestures.FlickGesture>(go, g => g.Recognize(vector)));
+				Target(f[0], go =>
+				{
+					if (!Handle<TouchScript.Gestures.FlickGesture>(go, g => g.Recognize(vector))) Handle<ScrollRect>(go, s => Drag(s, vector));
+				});
 				break;
 			case "type":
 				string[] t = rest.Split(new[] { ' ' }, 2);
@@ -80,13 +86,25 @@ public static class Program
 		GameObject found = null;
 		foreach (var go in Engine.All())
 		{
-			if (go.activeInHierarchy && (go.name == name || (name.Contains("/") && Path(go).EndsWith("/" + name))))
+			if (Shown(go) && (go.name == name || (name.Contains("/") && Path(go).EndsWith("/" + name))))
 			{
 				found = go;
 			}
 		}
 		if (found == null) Engine.Say("no " + name);
 		else action(found);
+	}
+
+	/// <summary>Active, and under no canvas that is switched off or on the layer that is not drawn.</summary>
+	static bool Shown(GameObject go)
+	{
+		if (!go.activeInHierarchy) return false;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			var canvas = t.gameObject.GetComponent<Canvas>();
+			if (canvas != null && (!canvas.enabled || canvas.sortingLayerName == "Unvisible")) return false;
+		}
+		return true;
 	}
 
 	static string Path(GameObject go)
@@ -107,6 +125,19 @@ public static class Program
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>A finger dragging a scroll view moves its content sideways, as far as the view reaches.</summary>
+	static void Drag(ScrollRect scroll, Vector2 vector)
+	{
+		var data = new PointerEventData();
+		scroll.OnBeginDrag(data);
+		if (scroll.horizontal)
+		{
+			Vector2 p = scroll.content.anchoredPosition;
+			scroll.content.anchoredPosition = new Vector2(Math.Max(-ScrollReach, Math.Min(ScrollReach, p.x + vector.x)), p.y);
+		}
+		scroll.OnEndDrag(data);
 	}
 
 	static void Click(GameObject go)
@@ -146,12 +177,17 @@ public static class Program
 		Release(go, data);
 	}
 
-	/// <summary>Each active, visible Text that is not empty, as PATH: TEXT.</summary>
+	/// <summary>
+	/// Each shown Text that is not clear or empty, as PATH: TEXT, and each tap spot the hint eye has
+	/// made visible, as PATH: *.
+	/// </summary>
 	static void Look()
 	{
 		foreach (var go in Engine.All())
 		{
-			if (!go.activeInHierarchy) continue;
+			if (!Shown(go)) continue;
+			var image = go.GetComponent<Image>();
+			if (go.GetComponent<ClickPoint>() != null && image != null && image.color.a > 0f) Engine.Say(Path(go).Substring(1) + ": *");
 			var text = go.GetComponent<Text>();
 			if (text == null || !text.enabled || text.color.a <= 0f || string.IsNullOrEmpty(text.text)) continue;
 			Engine.Say(Path(go).Substring(1) + ": " + text.text.Replace("\r", "").Replace("\n", " "));
