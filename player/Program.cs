@@ -178,8 +178,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Each shown Text that is not clear or empty, as PATH: TEXT, and each tap spot the hint eye has
-	/// made visible, as PATH: *.
+	/// Each shown Text or input field that is not clear or empty, as PATH: TEXT, and each tap spot
+	/// the hint eye has made visible, as PATH: *.
 	/// </summary>
 	static void Look()
 	{
@@ -188,6 +188,8 @@ public static class Program
 			if (!Shown(go)) continue;
 			var image = go.GetComponent<Image>();
 			if (go.GetComponent<ClickPoint>() != null && image != null && image.color.a > 0f) Engine.Say(Path(go).Substring(1) + ": *");
+			var input = go.GetComponent<InputField>();
+			if (input != null && input.text != "") Engine.Say(Path(go).Substring(1) + ": " + input.text);
 			var text = go.GetComponent<Text>();
 			if (text == null || !text.enabled || text.color.a <= 0f || string.IsNullOrEmpty(text.text)) continue;
 			Engine.Say(Path(go).Substring(1) + ": " + text.text.Replace("\r", "").Replace("\n", " "));

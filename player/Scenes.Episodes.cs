@@ -22,6 +22,31 @@ public static partial class Scenes
 			},
 			Extra = Tutorials,
 		},
+		new Episode
+		{
+			Scene = "Second_Game", Prefix = "SecondGame", FirstPlace = "Classroom",
+			Extra = Tutorial2,
+		},
+		new Episode
+		{
+			Scene = "Third_Game", Prefix = "ThirdGame", FirstPlace = "Landavan",
+		},
+		new Episode
+		{
+			Scene = "Fourth_Game", Prefix = "FourthGame", FirstPlace = "MyRoom",
+		},
+		new Episode
+		{
+			Scene = "Fifth_Game", Prefix = "FifthGame", FirstPlace = "Coast",
+		},
+		new Episode
+		{
+			Scene = "Sixth_Game", Prefix = "SixthGame", FirstPlace = "Coast",
+		},
+		new Episode
+		{
+			Scene = "Seventh_Game", Prefix = "SeventhGame", FirstPlace = "Landavan",
+		},
 	};
 
 	/// <summary>The first-time hints, each a panel with its line, hidden until its step.</summary>
@@ -32,6 +57,28 @@ public static partial class Scenes
 		tutorial.chatTutorial = Hint(canvas, "ChatTutorial", "チャット欄をタップすると会話が進みます。");
 		tutorial.itemIconLongPressTutorial = Hint(canvas, "ItemIconLongPressTutorial", "アイテムを長押しすると、よく見ることができます。");
 		tutorial.kirikaeTutorial = Hint(canvas, "KirikaeTutorial", "ここでアイテムと仲間を切りかえます。");
+	}
+
+	/// <summary>The statement hint of episode 2's library.</summary>
+	static void Tutorial2(GameObject managers)
+	{
+		Add<Tutorial2Manager>(managers).hatugenTutorial = Hint(Obj("TutorialCanvas"), "HatugenTutorial", "チャット欄を長押しすると、発言できます。");
+	}
+
+	/// <summary>
+	/// Konauka: its manager, whose origami objects are named after the items it turns from and back
+	/// into, and its settings panel with the call and return words.
+	/// </summary>
+	static void Konauka(GameObject managers, string origami, string weakOrigami)
+	{
+		var konauka = Add<KonaukaManager>(managers);
+		Set(konauka, "origamiObj", Obj(origami, managers));
+		Set(konauka, "weakOrigamiObj", Obj(weakOrigami, managers));
+		var settings = Obj("KonaukaSettings");
+		Label(settings, "こなうかを呼ぶことば／もどすことば", "Title");
+		konauka.callInputField = Add<InputField>(Obj("CallInputField", settings));
+		konauka.returnInputField = Add<InputField>(Obj("ReturnInputField", settings));
+		konauka.resetButton = Button("ResetButton", settings, "もとにもどす", null);
 	}
 
 	static GameObject Hint(GameObject canvas, string name, string text)
