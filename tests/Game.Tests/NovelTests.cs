@@ -24,11 +24,11 @@ public class NovelTests
 		Assert.True(MainText(looks[1]).Length < MainText(looks[2]).Length);
 		Assert.Equal(Main + "放課後の教室。図書室の鍵がなくなったらしい。", MainText(looks[2]));
 		Assert.DoesNotContain("Second_Game", looks[2]);
-		Assert.Contains("no scene Second_Game", looks[3].Lines());
+		Assert.Contains("scene Second_Game", looks[3].Lines());
 		Assert.True(SaveFile.Read(run.SavePath).Big("EP_SECOND"));
 
 		string noFade = new PlayerRun().Play("Third_Novel", "wait 5", "click MainText", "wait 5", "click MainText", Output.Mark, "look");
-		Assert.Contains("no scene Third_Game", noFade.Looks()[0].Lines());
+		Assert.Contains("scene Third_Game", noFade.Looks()[0].Lines());
 	}
 
 	[Fact]
@@ -67,7 +67,7 @@ public class NovelTests
 		string[] looks = output.Looks();
 		Assert.Contains("NovelCanvas/NovelSkipDialog/Title: このお話をスキップしますか？", looks[1].Lines());
 		Assert.DoesNotContain("NovelSkipDialog", looks[2]);
-		Assert.Contains("no scene Fifth_Game", looks[2].Lines());
+		Assert.Contains("scene Fifth_Game", looks[2].Lines());
 		Assert.True(SaveFile.Read(run.SavePath).Big("EP_FIFTH"));
 	}
 

@@ -55,7 +55,7 @@ public class StartTests
 		string[] looks = output.Looks();
 		Assert.DoesNotContain("NewGameButton", looks[1]);
 		Assert.Contains("Title/NewGameButton/Text: はじめから", looks[2].Lines());
-		Assert.Contains(output.Lines(), line => line.EndsWith("scene First_Game"));
+		Assert.Contains("scene First_Game", output.Lines());
 		var data = SaveFile.Read(run.SavePath);
 		Assert.Equal(3, data.cheatEyeCounter);
 	}
