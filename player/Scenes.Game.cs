@@ -24,6 +24,9 @@ public static partial class Scenes
 		/// <summary>Objects whose component is a subclass of their field's type, by the same paths.</summary>
 		public Dictionary<string, Type> Parts = new Dictionary<string, Type>();
 
+		/// <summary>Zoom views named after an item's canvas value that is not their class name.</summary>
+		public Dictionary<string, string> Zooms = new Dictionary<string, string>();
+
 		/// <summary>Managers only this episode's scene has.</summary>
 		public Action<GameObject> Extra = go => { };
 	}
@@ -85,7 +88,9 @@ public static partial class Scenes
 			if (type.IsAbstract || type.Namespace == null) continue;
 			if (typeof(KakudaiBase).IsAssignableFrom(type) && type.Namespace == e.Prefix)
 			{
-				Part(Add(Obj(type.Name, zooms), type), type.Name, e);
+				string canvas;
+				if (!e.Zooms.TryGetValue(type.Name, out canvas)) canvas = type.Name;
+				Part(Add(Obj(canvas, zooms), type), canvas, e);
 			}
 			else if (typeof(LocalBase).IsAssignableFrom(type) && type.Namespace.StartsWith(e.Prefix + "_"))
 			{

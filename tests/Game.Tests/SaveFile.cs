@@ -15,5 +15,17 @@ public static class SaveFile
 		}
 	}
 
+	/// <summary>Writes a save as the game writes it, for a start with --load.</summary>
+	public static void Write(string path, SaveData data)
+	{
+		using (var stream = File.Create(path))
+		{
+			var formatter = new BinaryFormatter { Binder = new VersionDeserializationBinder() };
+#pragma warning disable SYSLIB0011
+			formatter.Serialize(stream, data);
+#pragma warning restore SYSLIB0011
+		}
+	}
+
 	public static bool Big(this SaveData data, string key) { return data.bigKeys[key] is bool b && b; }
 }
