@@ -166,15 +166,22 @@ public static class Program
 		}
 	}
 
+	/// <summary>A release clicks the pressed object, unless a dialog has opened over it meanwhile.</summary>
 	static void LongPress(GameObject go)
 	{
 		var data = new PointerEventData();
+		int dialogs = Dialogs();
 		Input.pressedFrame = Time.frameCount + 1;
 		Handle<IPointerDownHandler>(go, h => h.OnPointerDown(data));
 		for (float held = 0f; held < PressSeconds; held += Engine.FrameTime) Engine.Frame();
 		Handle<TouchScript.Gestures.LongPressGesture>(go, g => g.Recognize());
 		Handle<IPointerUpHandler>(go, h => h.OnPointerUp(data));
-		Release(go, data);
+		if (Dialogs() <= dialogs) Release(go, data);
+	}
+
+	static int Dialogs()
+	{
+		return Engine.All().Count(go => Shown(go) && (go.GetComponent<Dialog>() != null || go.GetComponent<DialogWithoutKey>() != null));
 	}
 
 	/// <summary>

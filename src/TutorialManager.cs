@@ -52,14 +52,19 @@ public class TutorialManager : SingletonMonoBehaviour<TutorialManager>
 		itemIconLongPressTutorial.SetActive(false);
 	}
 
+	/// <summary>
+	/// The panel switch that the step teaches ends it, so the bottom panel is put in tutorial mode.
+	/// </summary>
 	public void KirikaeTutorialOn()
 	{
 		kirikaeTutorial.SetActive(true);
+		SingletonMonoBehaviour<BottomPanelManager>.Instance.tutorialMode = true;
 	}
 
 	public void KirikaeTutorialOff()
 	{
 		kirikaeTutorial.SetActive(false);
+		SingletonMonoBehaviour<BottomPanelManager>.Instance.tutorialMode = false;
 	}
 }
 

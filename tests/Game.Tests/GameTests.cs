@@ -7,14 +7,24 @@ public class GameTests
 	/// <summary>A save of a game in First_Game's Landavan, in that scene and local, with those items.</summary>
 	public static PlayerRun Saved(string scene, string local, float x, string[] items, params string[] flags)
 	{
+		return Saved(scene, local, x, 3, items, flags);
+	}
+
+	/// <summary>The same, with that many hint eyes left; a flag that starts with '!' is a big flag.</summary>
+	public static PlayerRun Saved(string scene, string local, float x, int eyes, string[] items, params string[] flags)
+	{
 		var data = new SaveData
 		{
 			unitySceneName = "First_Game", placeName = "Landavan", sceneName = scene, localName = local,
-			posX = x, chatStrings = new string[0], cheatEyeCounter = 3,
+			posX = x, chatStrings = new string[0], cheatEyeCounter = eyes,
 		};
 		data.slot["MemberSlot1"] = "hitomi_school";
 		for (int i = 0; i < items.Length; i++) data.slot["ItemSlot" + (i + 1)] = items[i];
-		foreach (var flag in flags) data.smallKeys[flag] = true;
+		foreach (var flag in flags)
+		{
+			if (flag.StartsWith("!")) data.bigKeys[flag.Substring(1)] = true;
+			else data.smallKeys[flag] = true;
+		}
 		var run = new PlayerRun();
 		SaveFile.Write(run.SavePath, data);
 		return run;
