@@ -30,6 +30,15 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Third_Game", Prefix = "ThirdGame", FirstPlace = "Landavan",
+			Hidden = new[]
+			{
+				"Landavan/Scene1/Local1/click3", "Landavan/Scene1/Local2/click3",
+				"Landavan/Scene1/XXX/click1", "Landavan/Scene1/XXX/click2", "Landavan/Scene1/XXX/click3", "Landavan/Scene1/XXX/click4",
+				"Landavan/Scene1/XXX/mizuMob", "Landavan/Scene1/XXX/mizuMob2", "Landavan/Scene1/XXX/mizuMob3", "Landavan/Scene1/XXX/mizuMob4",
+				"Landavan/Scene1/XXX/waterParticle", "Landavan/Scene2/Main/click2", "Landavan/Scene2/Main/freeUpMob",
+				"Landavan/Scene3/Main/rumiTachiMob", "Landavan/Scene3/Main/freeMobT",
+				"Kaban/kabanOpenMob", "Scope_a/lensMob", "Scope_a/textMob2",
+			},
 		},
 		new Episode
 		{
