@@ -34,6 +34,18 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Fourth_Game", Prefix = "FourthGame", FirstPlace = "MyRoom",
+			Hidden = new[]
+			{
+				"MyRoom/Scene1/Main/area1", "MyRoom/Scene1/Main/keiGrim", "MyRoom/Scene1/Main/keiNormal",
+				"MyRoom/Scene2/Local1/click5", "MyRoom/Scene2/Local1/origamiBMob", "MyRoom/Scene2/Local1/hikidashi2Mob",
+				"MyRoom/Scene2/Local1/move1Mob", "MyRoom/Scene2/Local1/move2Mob", "MyRoom/Scene2/Local1/move3Mob",
+				"MyRoom/Scene2/Local1/particleMob",
+				"Rouka/Scene2/Main/whiteMob", "Rouka/Scene2/Main/redMob", "Rouka/Scene2/Main/blueMob", "Rouka/Scene2/Main/greenMob",
+				"Rouka/Scene3/Main/click1", "Rouka/Scene3/Main/keiMob", "Rouka/Scene4/Main/area1",
+				"Garden/Scene1/Main/fadeMob", "Garden/Scene1/Main/hitParticle", "Garden/Scene1/Main/vsKemonoMob",
+				"Garden/Scene1/Main/keiFinishMob", "MyRoom2/Scene1/Main/keiGrimMob",
+				"Origamis/origamiAMob", "Origamis/origamiBMob", "Origamis/origamiCMob", "Origamis/origamiDMob",
+			},
 		},
 		new Episode
 		{
