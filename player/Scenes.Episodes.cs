@@ -38,6 +38,17 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Fifth_Game", Prefix = "FifthGame", FirstPlace = "Coast",
+			Hidden = new[]
+			{
+				"Coast/Scene1/Main/click5", "Coast/Scene1/Main/click6", "Coast/Scene1/Main/hitomiA", "Coast/Scene1/Main/rumiA",
+				"Coast/Scene1/Main/freePhotoMob", "Coast/Scene1/Main/handkerchiefMob", "Coast/Scene1/Main/rumiMob",
+				"Coast/Scene1/Local1/mogeMob", "Coast/Scene2/Main/area1", "Coast/Scene2/Main/hahenMob",
+				"Coast/Scene2/Main/hitomoMob", "Coast/Scene2/Main/konauka", "Coast/Scene2/Local2/click2",
+				"Coast/Scene2/Local2/futaBMob", "Coast/Scene2/Local2/hahenMob", "Coast/Scene2/Local2/hitParticleMob",
+				"Harbor/Scene1/Main/click2", "Harbor/Scene1/Main/kumaMob2", "Harbor/Scene1/Main/kumaMobTachi",
+			},
+			Zooms = new Dictionary<string, string> { { "Omori", "Omori_a" } },
+			Extra = m => Konauka(m, "origamis", "weakOrigamis"),
 		},
 		new Episode
 		{
