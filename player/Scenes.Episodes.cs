@@ -42,6 +42,20 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Sixth_Game", Prefix = "SixthGame", FirstPlace = "Coast",
+			Hidden = new[]
+			{
+				"Coast/Scene1/Main/hitomi", "Coast/Scene1/Main/kuma",
+				"Coast/Scene2/Local2/click2", "Coast/Scene2/Local2/koboreAMob", "Coast/Scene2/Local2/koboreBMob",
+				"Coast/Scene2/Local2/hahenMob", "Coast/Scene2/Local2/hitParticleMob", "Coast/Scene2/Local3/click2",
+				"House/Scene1/Main/click1", "House/Scene1/Main/click3", "House/Scene1/Main/click4",
+				"House/Scene1/Main/hitomi", "House/Scene1/Main/kuma", "House/Scene1/Main/boxDoorOpenMob",
+				"House/Scene1/Local1/minusDriver2Mob", "House/Scene1/Local2/click2", "House/Scene1/Local2/doorMob_b",
+				"House/Scene1/Local2/useDriverMob", "House/Scene2/Main/click3", "House/Scene2/Main/area",
+				"House/Scene2/Main/kumaMob", "House/Scene2/Main/freeMob", "House/Scene2/Main/attackParticle",
+				"Coast2/Scene1/Main/rumiMob",
+				"Hitomi_Private/hitomi_saru", "Hitomi_Private/click1", "Hitomi_Private/hitParticle",
+			},
+			Extra = m => Konauka(m, "origamis", "origami_a"),
 		},
 		new Episode
 		{
