@@ -46,6 +46,14 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Seventh_Game", Prefix = "SeventhGame", FirstPlace = "Landavan",
+			Hidden = new[]
+			{
+				"Landavan/Scene1/Main/click3", "Landavan/Scene1/Main/rumiMob", "Landavan/Scene1/Main/keiGriimMobT",
+				"Last/Scene1/Main/click2", "Last/Scene1/Main/freeMob", "Last/Scene1/Main/kemonoParticle",
+				"Last/Scene1/Main/hitParticle", "Last/Scene1/Main/lastHitParticle", "Last/Scene1/Local1/origamiMob",
+				"Fuda/konaParticle", "Kei/kei2Mob",
+			},
+			Extra = m => Konauka(m, "origami_a", "origami_a"),
 		},
 	};
 
