@@ -25,6 +25,16 @@ public static partial class Scenes
 		new Episode
 		{
 			Scene = "Second_Game", Prefix = "SecondGame", FirstPlace = "Classroom",
+			Hidden = new[]
+			{
+				"Classroom/Scene1/Main/click4", "Classroom/Scene1/Main/click5", "Classroom/Scene1/Main/girl2Mob",
+				"Classroom/Scene1/Main/dogfoodMob", "Classroom/Scene1/Local1/area1",
+				"Rouka/Scene2/Main/area1", "Rouka/Scene2/Main/click2", "Rouka/Scene2/Main/click3",
+				"Rouka/Scene2/Main/dogMob", "Rouka/Scene2/Main/dropStarMob",
+				"Rouka2/Scene1/Main/area1", "Rouka2/Scene1/Main/dogMob", "Rouka2/Scene1/Main/clearSheet_aMob",
+				"Rouka2/Scene1/Main/clearSheet_bMob", "Library/Scene1/Main/click2", "Library/Scene1/Main/librarianMob",
+				"Kaban/kabanOpenMob", "ClearSheet_a/openSheetMob", "ClearSheet_b/openSheetMob",
+			},
 			Extra = Tutorial2,
 		},
 		new Episode

@@ -25,11 +25,11 @@ public class SceneBase : MonoBehaviour {
 		{
 			if(string.IsNullOrEmpty(localName))
 			{
-				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(defaultTarget, xpos);
+				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(defaultTarget, xpos, true);
 			}
 			else
 			{
-				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(localName, xpos);
+				SingletonMonoBehaviour<PlaceManager>.Instance.ChangeLocal(localName, xpos, true);
 			}
 		}
 	}
