@@ -10,8 +10,8 @@ public class SceneBase : MonoBehaviour {
 	void Update() {}
 
 	/// <summary>
-	/// Same as PlaceBase.OnView but for locals; the extra false argument is passed only in continue
-	/// mode.
+	/// Same as PlaceBase.OnView but for locals. The local left behind goes back to the scene it came
+	/// from (callByScene), except in continue mode, which only restores the saved local.
 	/// </summary>
 	public void OnView(string localName, float xpos)
 	{
