@@ -111,6 +111,28 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ASelectedMemberIsUsedOnThePointThatTakesItAndAWrongOneGetsTheJoke()
+	{
+		var data = new SaveData
+		{
+			unitySceneName = "Fifth_Game", placeName = "Coast", sceneName = "Scene2", localName = "Local2",
+			chatStrings = new string[0], cheatEyeCounter = 3,
+		};
+		data.slot["MemberSlot1"] = "hitomi_private";
+		data.slot["MemberSlot2"] = "konauka";
+		var run = new PlayerRun();
+		SaveFile.Write(run.SavePath, data);
+		string output = run.Play("Fifth_Game --load", "wait 1", "click hitomi_private", Output.Mark, "look", "click click1", Output.Mark, "look",
+			"click hitomi_private", "click konauka", "click click1", Output.Mark, "look");
+		string[] looks = output.Looks();
+		Assert.Contains("UICanvas/MemberPanel/MemberSlot1/Waku: （選択中）", looks[1].Lines());
+		Assert.Contains("GameManagers/PlaceMessage: ひとみの力では開かない。", looks[2].Lines());
+		Assert.Contains("GameManagers/PlaceMessage: こなうかに頼んだ。", looks[3].Lines());
+		Assert.Contains("sound hammer", looks[2].Lines());
+		Assert.Contains("MemberPanel/konauka", looks[3]);
+	}
+
+	[Fact]
 	public void OnlyTheRightOrderOfTheGrassSolvesThePuzzle()
 	{
 		var run = Saved("Scene1", "Local1", 0f, new[] { "kaban" });

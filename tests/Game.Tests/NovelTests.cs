@@ -91,9 +91,7 @@ public class NovelPictureTests
 	[Fact]
 	public void AnImgCommandShowsItsPictureOnTheNamedLayer()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Directory.CreateTempSubdirectory("game-test").FullName);
-		Scenes.Register();
-		UnityEngine.SceneManagement.SceneManager.LoadScene("Op_Novel");
+		World.Play("Op_Novel");
 		World.Wait(1.5f);
 		var bg = GameObject.Find("bg").GetComponent<RawImage>();
 		Assert.True(bg.enabled);

@@ -51,13 +51,21 @@ public class StartTests
 	public void TheMenuFadesInAndNewGameStartsEpisodeOneWithFreshPlayData()
 	{
 		var run = new PlayerRun();
-		string output = run.Play("Title", Output.Mark, "look", "wait 3", Output.Mark, "look", "click NewGameButton", "wait 2.5");
+		var old = new SaveData { unitySceneName = "Third_Novel", cheatEyeCounter = 0 };
+		old.bigKeys["PLAYED"] = true;
+		old.smallKeys["OLD_FLAG"] = true;
+		old.slot["ItemSlot1"] = "candy";
+		SaveFile.Write(run.SavePath, old);
+		string output = run.Play("", "wait 3.5", Output.Mark, "look", "wait 3", Output.Mark, "look", "click NewGameButton", "wait 3.5");
 		string[] looks = output.Looks();
 		Assert.DoesNotContain("NewGameButton", looks[1]);
 		Assert.Contains("Title/NewGameButton/Text: はじめから", looks[2].Lines());
 		Assert.Contains("scene First_Game", output.Lines());
 		var data = SaveFile.Read(run.SavePath);
 		Assert.Equal(3, data.cheatEyeCounter);
+		Assert.Null(data.smallKeys["OLD_FLAG"]);
+		Assert.Equal("kaban", data.slot["ItemSlot1"]);
+		Assert.True(data.Big("PLAYED"));
 	}
 
 	[Fact]

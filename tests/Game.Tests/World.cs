@@ -16,10 +16,30 @@ public static class World
 	/// <summary>Builds a scene with the objects the build makes, loads it and runs its first frame.</summary>
 	public static void Load(Action build)
 	{
+		Clear();
 		string name = "Test" + ++scenes;
 		Engine.Register(name, build);
 		UnityEngine.SceneManagement.SceneManager.LoadScene(name);
 		Engine.Frame();
+	}
+
+	/// <summary>
+	/// Destroys every object, those kept across scene loads too, so a test starts in a world with no
+	/// managers left by the one before.
+	/// </summary>
+	public static void Clear()
+	{
+		foreach (var go in Engine.Roots()) UnityEngine.Object.Destroy(go);
+		Engine.Frame();
+	}
+
+	/// <summary>Loads a scene the player builds, in a world of its own with its own save folder.</summary>
+	public static void Play(string scene)
+	{
+		Clear();
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Directory.CreateTempSubdirectory("game-test").FullName);
+		Scenes.Register();
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
 	}
 
 	public static void Wait(float seconds)
