@@ -103,6 +103,11 @@ public static partial class Scenes
 			}
 		}
 
+		foreach (var canvas in Canvases())
+		{
+			if (zooms.transform.Find(canvas) == null) Add<DammyItem>(Obj(canvas, zooms));
+		}
+
 		var placeManager = Add<PlaceManager>(managers);
 		Set(placeManager, "placeContentTransform", content.transform);
 		Set(placeManager, "placeContentRectTransform", content.transform);
@@ -122,6 +127,22 @@ public static partial class Scenes
 	}
 
 	static Component Add(GameObject go, Type type) { return go.AddComponent(type); }
+
+	/// <summary>
+	/// The zoom views the items and members name; one the episode has no class for shows the plain
+	/// view, DammyItem.
+	/// </summary>
+	static IEnumerable<string> Canvases()
+	{
+		foreach (var file in new[] { "items", "members" })
+		{
+			var data = (TextAsset)Resources.Load("Data/ja/" + file);
+			foreach (System.Collections.IDictionary entry in (System.Collections.IList)MiniJSON.Json.Deserialize(data.text))
+			{
+				yield return (string)entry["canvas"];
+			}
+		}
+	}
 
 	/// <summary>A dialog's answers are buttons on its yes and no texts.</summary>
 	static void Wire(Dialog dialog)

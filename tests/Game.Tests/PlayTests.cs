@@ -11,7 +11,7 @@ public class PlayTests
 	{
 		string output = GameTests.Saved("Scene2", "Main", -260f, bag, "OMORI_CHAT").Play("First_Game --load", "wait 1",
 			"longpress bin_a", Output.Mark, "look", "click omori_a", "click click1", "click KakudaiCloseButton", "wait 1", "click click1", Output.Mark, "look",
-			"click noText", "longpress bin_b", Output.Mark, "look", "longpress bin_b", Output.Mark, "look");
+			"click noText", "longpress bin_b", Output.Mark, "look", "longpress bin_b", Output.Mark, "look", "longpress kaban", Output.Mark, "look");
 		string[] looks = output.Looks();
 		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/NameText: 空きびん", looks[1].Lines());
 		Assert.Contains("sound crow1", looks[1].Lines());
@@ -19,6 +19,7 @@ public class PlayTests
 		Assert.Contains("PlaceView/PlaceContent/Main/dialog/titleText: 塀のすき間をのぞく？", looks[2].Lines());
 		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/NameText: おもり入りのびん", looks[3].Lines());
 		Assert.DoesNotContain("KakudaiView", looks[4]);
+		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/NameText: かばん", looks[5].Lines());
 
 		string locked = GameTests.Saved("Scene1", "Local2", 0f, bag).Play("First_Game --load", "wait 1", "click click1", "longpress bin_a", Output.Mark, "look");
 		Assert.Contains(Chat + "ActionNode(Clone)/Message: 今はそれはできない。", locked.Lines());
