@@ -79,7 +79,7 @@ public static partial class Scenes
 				"Harbor/Scene1/Main/click2", "Harbor/Scene1/Main/kumaMob2", "Harbor/Scene1/Main/kumaMobTachi",
 			},
 			Zooms = new Dictionary<string, string> { { "Omori", "Omori_a" } },
-			Extra = m => Konauka(m, "origamis", "weakOrigamis"),
+			Extra = m => Konauka(m, "origamis", "origami_a"),
 		},
 		new Episode
 		{

@@ -234,13 +234,14 @@ public class SaveLoadManager : SingletonMonoBehaviour<SaveLoadManager> {
   }
 
   /// <summary>
-  /// On failure the previous data is kept and false is returned; an open stream is not closed when
-  /// Deserialize throws.
+  /// On failure the previous data is kept and false is returned; the file is closed either way, so
+  /// the next Save can replace it.
   /// </summary>
   public bool Load(string filePath) {
     bool result;
+    Stream stream = null;
     try {
-      Stream stream = File.Open(Application.persistentDataPath + "/" + filePath, FileMode.Open);
+      stream = File.Open(Application.persistentDataPath + "/" + filePath, FileMode.Open);
       BinaryFormatter bf = new BinaryFormatter();
       bf.Binder = new VersionDeserializationBinder();
       data = (SaveData)bf.Deserialize(stream);
@@ -254,6 +255,7 @@ public class SaveLoadManager : SingletonMonoBehaviour<SaveLoadManager> {
       UnityEngine.Debug.Log(e);
       result = false;
     } finally {
+      if (stream != null) stream.Close();
     }
 
     // ロードデータの確認

@@ -45,6 +45,7 @@ public class StartTests
 		string dialog = "Splash/LoadErrDialog/Text: セーブデータを読み込めませんでした。最初から始めます。";
 		Assert.Contains(dialog, output.Lines());
 		Assert.True(output.IndexOf(dialog) < output.IndexOf("scene Op_Novel"));
+		Assert.Equal(1, SaveFile.Read(run.SavePath).episodeCounter);
 	}
 
 	[Fact]
