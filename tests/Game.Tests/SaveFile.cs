@@ -9,9 +9,7 @@ public static class SaveFile
 		using (var stream = File.OpenRead(path))
 		{
 			var formatter = new BinaryFormatter { Binder = new VersionDeserializationBinder() };
-#pragma warning disable SYSLIB0011
 			return (SaveData)formatter.Deserialize(stream);
-#pragma warning restore SYSLIB0011
 		}
 	}
 
@@ -21,9 +19,7 @@ public static class SaveFile
 		using (var stream = File.Create(path))
 		{
 			var formatter = new BinaryFormatter { Binder = new VersionDeserializationBinder() };
-#pragma warning disable SYSLIB0011
 			formatter.Serialize(stream, data);
-#pragma warning restore SYSLIB0011
 		}
 	}
 
