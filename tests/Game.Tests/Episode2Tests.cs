@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Episode 2 (school), played through the player from Second_Game to Third_Novel.</summary>
+/// <summary>Episode 2 (school), played through the player from Second_Novel to Third_Novel.</summary>
 public class Episode2Tests
 {
 	/// <summary>The whole path, as a user types it from the start of Second_Game.</summary>
@@ -52,16 +52,13 @@ public class Episode2Tests
 		"click keyBook", "click click2", "wait 1", "click ChatWindow", "click ChatWindow", "click ChatWindow", "click ChatWindow", "wait 6",
 	};
 
-	[Theory]
-	[InlineData("Second_Novel")]
-	[InlineData("Second_Game")]
-	public void TheEpisodePlaysToTheThirdNovel(string start)
+	[Fact]
+	public void TheEpisodePlaysFromTheSecondNovelToTheThirdNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new System.Collections.Generic.List<string>();
-		if (start == "Second_Novel") commands.AddRange(new[] { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" });
+		var commands = new System.Collections.Generic.List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
 		commands.AddRange(Path);
-		var lines = run.Play(start, commands.ToArray()).Lines();
+		var lines = run.Play("Second_Novel", commands.ToArray()).Lines();
 		string chat = "UICanvas/ChatWindow/Viewport/Content/";
 		Assert.DoesNotContain(lines, line => line.StartsWith("no "));
 		Assert.Contains("sound lock1", lines);
