@@ -56,7 +56,7 @@ public class Episode2Tests
 	public void TheEpisodePlaysFromTheSecondNovelToTheThirdNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new System.Collections.Generic.List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
+		var commands = new System.Collections.Generic.List<string>(Output.SkipNovel);
 		commands.AddRange(Path);
 		var lines = run.Play("Second_Novel", commands.ToArray()).Lines();
 		string chat = "UICanvas/ChatWindow/Viewport/Content/";

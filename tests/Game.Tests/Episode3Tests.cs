@@ -32,7 +32,7 @@ public class Episode3Tests
 	public void TheEpisodePlaysFromTheThirdNovelToTheFourthNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
+		var commands = new System.Collections.Generic.List<string>(Output.SkipNovel);
 		commands.AddRange(Path);
 		string output = run.Play("Third_Novel", commands.ToArray());
 		var lines = output.Lines();
@@ -53,16 +53,7 @@ public class Episode3Tests
 	[Fact]
 	public void ThePoolPuzzleLocalPlaysFromASaveToTheEyecatch()
 	{
-		var run = new PlayerRun();
-		var data = new SaveData
-		{
-			unitySceneName = "Third_Game", placeName = "Landavan", sceneName = "Scene1", localName = "XXX",
-			posX = 0f, chatStrings = new string[0], cheatEyeCounter = 3,
-		};
-		data.slot["ItemSlot1"] = "kaban";
-		data.slot["ItemSlot2"] = "bin2";
-		SaveFile.Write(run.SavePath, data);
-		string output = run.Play("Third_Game --load", "wait 1", "click click5", "click ChatWindow",
+		string output = PlayerRun.From(SaveFile.At("Third_Game", "Landavan", "Scene1", "XXX", "kaban", "bin2")).Play("Third_Game --load", "wait 1", "click click5", "click ChatWindow",
 			"click bin2", "click click5", "click ChatWindow", "wait 2", "click click2", "click click3", "click click4", "click click1",
 			"click ChatWindow", "click ChatWindow", Output.Mark, "look",
 			"click emptyBottle1", "click click5", "click ChatWindow", "click ChatWindow", "wait 8", "wait 10");

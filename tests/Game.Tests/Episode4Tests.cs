@@ -38,7 +38,7 @@ public class Episode4Tests
 	public void TheEpisodePlaysFromTheFourthNovelToTheFifthNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new System.Collections.Generic.List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
+		var commands = new System.Collections.Generic.List<string>(Output.SkipNovel);
 		commands.AddRange(Path);
 		string output = run.Play("Fourth_Novel", commands.ToArray());
 		var lines = output.Lines();
@@ -66,12 +66,7 @@ public class Episode4Tests
 	[Fact]
 	public void TheOrigamiOrderPuzzlePlaysFromASave()
 	{
-		var run = new PlayerRun();
-		var data = new SaveData { unitySceneName = "Fourth_Game", placeName = "Rouka", sceneName = "Scene2", localName = "Main", chatStrings = new string[0], cheatEyeCounter = 3 };
-		data.slot["ItemSlot1"] = "redOrigami";
-		data.slot["ItemSlot2"] = "whiteOrigami";
-		data.slot["ItemSlot3"] = "greenOrigami";
-		SaveFile.Write(run.SavePath, data);
+		var run = PlayerRun.From(SaveFile.At("Fourth_Game", "Rouka", "Scene2", "Main", "redOrigami", "whiteOrigami", "greenOrigami"));
 		var commands = new System.Collections.Generic.List<string> { "wait 1", "flick PlaceView -640 0", "click RightArrow", "click click2", "flick PlaceView 640 0", "click LeftArrow" };
 		foreach (var order in new[] { new[] { "white", "red", "blue", "green" }, new[] { "red", "white", "blue", "green" } })
 		{

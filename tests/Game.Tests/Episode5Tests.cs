@@ -48,7 +48,7 @@ public class Episode5Tests
 	public void TheEpisodePlaysFromTheFifthNovelToTheSixthNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
+		var commands = new System.Collections.Generic.List<string>(Output.SkipNovel);
 		commands.AddRange(Path);
 		string output = run.Play("Fifth_Novel", commands.ToArray());
 		string[] looks = output.Looks();

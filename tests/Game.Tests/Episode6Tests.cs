@@ -43,7 +43,7 @@ public class Episode6Tests
 	public void TheEpisodePlaysFromTheSixthNovelToTheSeventhNovel()
 	{
 		var run = new PlayerRun();
-		var commands = new System.Collections.Generic.List<string> { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
+		var commands = new System.Collections.Generic.List<string>(Output.SkipNovel);
 		commands.AddRange(Path);
 		string output = run.Play("Sixth_Novel", commands.ToArray());
 		string[] looks = output.Looks();
@@ -64,14 +64,7 @@ public class Episode6Tests
 	[Fact]
 	public void TheNipperCutsTheHutLockAndLeadsBackToTheHut()
 	{
-		var run = new PlayerRun();
-		var data = new SaveData
-		{
-			unitySceneName = "Sixth_Game", placeName = "Coast", sceneName = "Scene2", localName = "Local1_1",
-			posX = 0f, chatStrings = new string[0], cheatEyeCounter = 3,
-		};
-		data.slot["ItemSlot1"] = "nipper1";
-		SaveFile.Write(run.SavePath, data);
+		var run = PlayerRun.From(SaveFile.At("Sixth_Game", "Coast", "Scene2", "Local1_1", "nipper1"));
 		string output = run.Play("Sixth_Game --load", "wait 1", "click nipper1", "click click1", Output.Mark, "look",
 			"click click1", "click click1", Output.Mark, "look");
 		string[] looks = output.Looks();

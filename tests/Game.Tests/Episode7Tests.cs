@@ -5,7 +5,6 @@ using Xunit;
 public class Episode7Tests
 {
 	/// <summary>A novel skipped as a user skips it; it jumps to the next scene.</summary>
-	public static readonly string[] Skip = { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
 
 	/// <summary>From the start of Seventh_Game to the 2-choice panel.</summary>
 	public static readonly string[] ToChoice =
@@ -50,7 +49,7 @@ public class Episode7Tests
 	[Fact]
 	public void FromTheNovelTheFirstChoiceGoesHomeToEndingA()
 	{
-		string output = new PlayerRun().Play("Seventh_Novel", Join(Skip, ToChoice, EndingA, Skip));
+		string output = new PlayerRun().Play("Seventh_Novel", Join(Output.SkipNovel, ToChoice, EndingA, Output.SkipNovel));
 		var lines = output.Lines();
 		Assert.Contains("scene Seventh_Game", lines);
 		Assert.Contains("sound rain_a", lines);
@@ -63,7 +62,7 @@ public class Episode7Tests
 	[Fact]
 	public void FromTheGameTheSecondChoiceGoesToTheLastPlaceAndEndingB()
 	{
-		string output = new PlayerRun().Play("Seventh_Game", Join(ToChoice, EndingB, Skip));
+		string output = new PlayerRun().Play("Seventh_Game", Join(ToChoice, EndingB, Output.SkipNovel));
 		var lines = output.Lines();
 		Assert.Contains("UICanvas/MemberPanel/kei_private/Icon: ●", lines);
 		Assert.Contains("UICanvas/PlaceNameText: 最後の場所", lines);

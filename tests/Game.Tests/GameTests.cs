@@ -13,21 +13,16 @@ public class GameTests
 	/// <summary>The same, with that many hint eyes left; a flag that starts with '!' is a big flag.</summary>
 	public static PlayerRun Saved(string scene, string local, float x, int eyes, string[] items, params string[] flags)
 	{
-		var data = new SaveData
-		{
-			unitySceneName = "First_Game", placeName = "Landavan", sceneName = scene, localName = local,
-			posX = x, chatStrings = new string[0], cheatEyeCounter = eyes,
-		};
+		var data = SaveFile.At("First_Game", "Landavan", scene, local, items);
+		data.posX = x;
+		data.cheatEyeCounter = eyes;
 		data.slot["MemberSlot1"] = "hitomi_school";
-		for (int i = 0; i < items.Length; i++) data.slot["ItemSlot" + (i + 1)] = items[i];
 		foreach (var flag in flags)
 		{
 			if (flag.StartsWith("!")) data.bigKeys[flag.Substring(1)] = true;
 			else data.smallKeys[flag] = true;
 		}
-		var run = new PlayerRun();
-		SaveFile.Write(run.SavePath, data);
-		return run;
+		return PlayerRun.From(data);
 	}
 
 	static readonly string[] some = { "kaban", "candy", "bin_a" };
@@ -113,16 +108,10 @@ public class GameTests
 	[Fact]
 	public void ASelectedMemberIsUsedOnThePointThatTakesItAndAWrongOneGetsTheJoke()
 	{
-		var data = new SaveData
-		{
-			unitySceneName = "Fifth_Game", placeName = "Coast", sceneName = "Scene2", localName = "Local2",
-			chatStrings = new string[0], cheatEyeCounter = 3,
-		};
+		var data = SaveFile.At("Fifth_Game", "Coast", "Scene2", "Local2");
 		data.slot["MemberSlot1"] = "hitomi_private";
 		data.slot["MemberSlot2"] = "konauka";
-		var run = new PlayerRun();
-		SaveFile.Write(run.SavePath, data);
-		string output = run.Play("Fifth_Game --load", "wait 1", "click hitomi_private", Output.Mark, "look", "click click1", Output.Mark, "look",
+		string output = PlayerRun.From(data).Play("Fifth_Game --load", "wait 1", "click hitomi_private", Output.Mark, "look", "click click1", Output.Mark, "look",
 			"click hitomi_private", "click konauka", "click click1", Output.Mark, "look");
 		string[] looks = output.Looks();
 		Assert.Contains("UICanvas/MemberPanel/MemberSlot1/Waku: （選択中）", looks[1].Lines());

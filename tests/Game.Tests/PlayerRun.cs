@@ -18,6 +18,14 @@ public sealed class PlayerRun
 
 	public string SavePath { get { return Path.Combine(DataDir, "SaveData.dat"); } }
 
+	/// <summary>A run whose save folder holds that save.</summary>
+	public static PlayerRun From(SaveData data)
+	{
+		var run = new PlayerRun();
+		SaveFile.Write(run.SavePath, data);
+		return run;
+	}
+
 	/// <summary>Runs the player with the arguments and commands, one a line, and returns its output.</summary>
 	public string Play(string args, params string[] commands)
 	{
@@ -54,6 +62,9 @@ public static class Output
 	/// before a look to read that look apart from the rest.
 	/// </summary>
 	public const string Mark = "click mark";
+
+	/// <summary>Skips the novel a run starts in, as a user does.</summary>
+	public static readonly string[] SkipNovel = { "wait 2", "longpress MainText", "click NovelSkipDialogYes", "wait 3" };
 
 	public static string[] Lines(this string output) { return output.Replace("\r", "").Split('\n'); }
 

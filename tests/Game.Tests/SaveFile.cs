@@ -13,6 +13,18 @@ public static class SaveFile
 		}
 	}
 
+	/// <summary>A save that stands in that game scene's place, scene and local, holding those items.</summary>
+	public static SaveData At(string game, string place, string scene, string local, params string[] items)
+	{
+		var data = new SaveData
+		{
+			unitySceneName = game, placeName = place, sceneName = scene, localName = local,
+			chatStrings = new string[0], cheatEyeCounter = 3,
+		};
+		for (int i = 0; i < items.Length; i++) data.slot["ItemSlot" + (i + 1)] = items[i];
+		return data;
+	}
+
 	/// <summary>Writes a save as the game writes it, for a start with --load.</summary>
 	public static void Write(string path, SaveData data)
 	{
