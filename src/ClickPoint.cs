@@ -12,12 +12,17 @@ public class ClickPoint : MobSimple, IPointerClickHandler
 
 	/// <summary>
 	/// Builds the visibility keys from obj and registers the states; the first one is current, and
-	/// SetState switches to any of them later.
+	/// SetState switches to any of them later. Each later state gets a key of its own (click1_2,
+	/// click1_3), so one state's flag and caption do not stand for another's.
 	/// </summary>
 	public void SetKey(Object obj, params IClickState[] states)
 	{
 		base.SetKey(obj);
 		state = states[0];
+		for (int i = 1; i < states.Length; i++)
+		{
+			states[i].ModKey(i + 1);
+		}
 	}
 
 	public void SetState(IClickState state)

@@ -81,4 +81,16 @@ public class Episode4Tests
 		Assert.Contains("UICanvas/ItemPanel/origamis/Icon: ●", looks[3].Lines());
 		Assert.Contains("UICanvas/ItemPanel/greenOrigami/Icon: ●", looks[3].Lines());
 	}
+
+	/// <summary>The window leads to the garden even when it was looked at before the hallway.</summary>
+	[Fact]
+	public void TheWindowStillLeadsToTheGardenAfterAnEarlierLook()
+	{
+		var data = SaveFile.At("Fourth_Game", "MyRoom", "Scene2", "Local1");
+		data.smallKeys["FourthGame_MyRoom_Scene2.Local1_click2"] = true;
+		data.smallKeys["ENTER_ROUKA"] = true;
+		string output = PlayerRun.From(data).Play("Fourth_Game --load", "wait 1", "click click2",
+			"click ChatWindow", "click ChatWindow", "click ChatWindow", "click ChatWindow", "wait 1", "look");
+		Assert.Contains("UICanvas/PlaceNameText: 庭", output.Lines());
+	}
 }
