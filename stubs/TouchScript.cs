@@ -10,30 +10,28 @@ namespace TouchScript.Gestures
 		public enum GestureState { Idle, Possible, Began, Changed, Ended, Cancelled, Failed }
 
 		public GestureState State { get; internal set; }
+
+		/// <summary>Raises the gesture's event with the gesture as sender, in its Ended state.</summary>
+		internal void Raise(EventHandler<EventArgs> handler)
+		{
+			State = GestureState.Ended;
+			if (handler != null) handler(this, EventArgs.Empty);
+			State = GestureState.Idle;
+		}
 	}
 
 	public class TapGesture : Gesture
 	{
 		public event EventHandler<EventArgs> Tapped;
 
-		internal void Recognize()
-		{
-			State = GestureState.Ended;
-			if (Tapped != null) Tapped(this, EventArgs.Empty);
-			State = GestureState.Idle;
-		}
+		internal void Recognize() { Raise(Tapped); }
 	}
 
 	public class LongPressGesture : Gesture
 	{
 		public event EventHandler<EventArgs> LongPressed;
 
-		internal void Recognize()
-		{
-			State = GestureState.Ended;
-			if (LongPressed != null) LongPressed(this, EventArgs.Empty);
-			State = GestureState.Idle;
-		}
+		internal void Recognize() { Raise(LongPressed); }
 	}
 
 	public class FlickGesture : Gesture
@@ -45,9 +43,7 @@ namespace TouchScript.Gestures
 		internal void Recognize(Vector2 vector)
 		{
 			ScreenFlickVector = vector;
-			State = GestureState.Ended;
-			if (Flicked != null) Flicked(this, EventArgs.Empty);
-			State = GestureState.Idle;
+			Raise(Flicked);
 		}
 	}
 }

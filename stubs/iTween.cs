@@ -135,16 +135,10 @@ public class iTween : MonoBehaviour
 				Send("onupdate", value);
 				return;
 			case "move":
-				Vector3 p = transform.position;
-				if (args.Contains("x")) p.x = startPosition.x + ((float)args["x"] - startPosition.x) * eased;
-				if (args.Contains("y")) p.y = startPosition.y + ((float)args["y"] - startPosition.y) * eased;
-				transform.position = p;
+				transform.position = Toward(startPosition, transform.position, eased);
 				break;
 			case "scale":
-				Vector3 s = transform.localScale;
-				if (args.Contains("x")) s.x = startScale.x + ((float)args["x"] - startScale.x) * eased;
-				if (args.Contains("y")) s.y = startScale.y + ((float)args["y"] - startScale.y) * eased;
-				transform.localScale = s;
+				transform.localScale = Toward(startScale, transform.localScale, eased);
 				break;
 			case "shake":
 				float amount = args.Contains("y") ? (float)args["y"] : 0f;
@@ -153,6 +147,14 @@ public class iTween : MonoBehaviour
 				break;
 		}
 		Send("onupdate", null);
+	}
+
+	/// <summary>The x and y the tween names, that far from start toward them; the rest as it is.</summary>
+	Vector3 Toward(Vector3 start, Vector3 now, float eased)
+	{
+		if (args.Contains("x")) now.x = start.x + ((float)args["x"] - start.x) * eased;
+		if (args.Contains("y")) now.y = start.y + ((float)args["y"] - start.y) * eased;
+		return now;
 	}
 
 	void Send(string callback, object value = null)
