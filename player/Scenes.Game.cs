@@ -62,6 +62,8 @@ public static partial class Scenes
 		memberManager.faceIconPrefab = IconPrefab<MemberIcon>("MemberIcon", (icon, press) => press.onLongPress.AddListener(icon.OnLongPress)).transform;
 		var placeMessage = Obj("PlaceMessage", managers);
 		Set(Add<MessageManager>(placeMessage), "textForPlace", Add<Text>(placeMessage));
+		// before ChatManager, as in the scene's order: on continue the place is restored before the saved chat replays
+		var placeManager = Add<PlaceManager>(managers);
 		var chatManager = Add<ChatManager>(managers);
 		chatManager.nodeSayHuman1_Prefab = NodePrefab("SayNode", "Speak");
 		chatManager.nodeWriteActionPrefab = NodePrefab("ActionNode", "Message");
@@ -108,7 +110,6 @@ public static partial class Scenes
 			if (zooms.transform.Find(canvas) == null) Add<DammyItem>(Obj(canvas, zooms));
 		}
 
-		var placeManager = Add<PlaceManager>(managers);
 		Set(placeManager, "placeContentTransform", content.transform);
 		Set(placeManager, "placeContentRectTransform", content.transform);
 		Set(placeManager, "placeView", view.GetComponent<PlaceView>());

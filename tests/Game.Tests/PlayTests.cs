@@ -99,6 +99,14 @@ public class PlayTests
 		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/NameText: 空きびん", looks[1].Lines());
 		Assert.Contains("UICanvas/LeftButton/LeftArrow/Text: ◀", looks[2].Lines());
 		Assert.Equal("itempanel", SaveFile.Read(zoom.SavePath).togglePanelName);
+
+		var zoomChat = GameTests.Saved("Scene2", "Main", -260f, bag);
+		zoomChat.Play("First_Game --load", "wait 1", "longpress omori_a", "click click1");
+		looks = zoomChat.Play("First_Game --load", "wait 1", Output.Mark, "look", "click ChatWindow", Output.Mark, "look").Looks();
+		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/NameText: おもり", looks[1].Lines());
+		Assert.Contains("UICanvas/UI/ChatOnMark: （会話中）", looks[1].Lines());
+		Assert.Contains("UICanvas/KakudaiCanvas/Panel/KakudaiView/KakudaiCloseButton/Text: 閉じる", looks[2].Lines());
+		Assert.True(SaveFile.Read(zoomChat.SavePath).smallKeys["FirstGame.Omori_a_chat1"] is true);
 	}
 
 	[Fact]
