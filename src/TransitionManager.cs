@@ -56,11 +56,3 @@ public class TransitionManager : SingletonMonoBehaviour<TransitionManager>
 		}
 	}
 }
-
-/// <summary>
-/// Fade-in and fade-out instance of a novel scene (ScenarioManager.fade); the novel fades through
-/// TransitionManager.
-/// </summary>
-public class Fade : MonoBehaviour
-{
-}
