@@ -89,7 +89,7 @@ namespace Spine
 
 namespace Spine.Unity
 {
-	public class SkeletonGraphic : UnityEngine.UI.MaskableGraphic
+	public class SkeletonGraphic : UnityEngine.UI.Graphic
 	{
 		readonly AnimationState state = new AnimationState();
 		readonly Skeleton skeleton = new Skeleton();

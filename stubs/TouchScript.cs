@@ -7,7 +7,7 @@ namespace TouchScript.Gestures
 {
 	public abstract class Gesture : MonoBehaviour
 	{
-		public enum GestureState { Idle, Possible, Began, Changed, Ended, Cancelled, Failed }
+		public enum GestureState { Idle, Ended }
 
 		public GestureState State { get; internal set; }
 

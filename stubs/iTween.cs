@@ -25,16 +25,7 @@ public class iTween : MonoBehaviour
 		return table;
 	}
 
-	public static void ValueTo(GameObject target, Hashtable args)
-	{
-		args = Clean(args);
-		if (!args.Contains("from") || !args.Contains("to") || !args.Contains("onupdate"))
-		{
-			Debug.LogError("iTween Error: ValueTo() requires an 'onupdate' callback function and a 'from' and 'to' property.");
-			return;
-		}
-		Launch(target, "value", args);
-	}
+	public static void ValueTo(GameObject target, Hashtable args) { Launch(target, "value", Clean(args)); }
 
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", Clean(args)); }
 
@@ -88,10 +79,7 @@ public class iTween : MonoBehaviour
 		{
 			case "linear": return t => t;
 			case "easeoutquart": return t => 1f - (float)Math.Pow(1f - t, 4);
-			case "easeoutexpo": return t => t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-			default:
-				Debug.Log("iTween: unknown ease type " + name + ", using easeOutExpo");
-				return Ease("easeOutExpo");
+			default: return t => t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t); // easeOutExpo, iTween's default
 		}
 	}
 

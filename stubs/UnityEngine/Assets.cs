@@ -2,7 +2,6 @@
 // UnityEngine.iOS): Resources reads files under the app's Resources folder; art and sound load as
 // blank assets; nothing is drawn, and a playing sound is reported on standard output.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -34,9 +33,6 @@ namespace UnityEngine
 	/// <summary>Loads Resources/&lt;path&gt;.&lt;any extension&gt; from the app's folder; a missing file gives null.</summary>
 	public static class Resources
 	{
-		static readonly string[] images = { ".png", ".jpg", ".jpeg" };
-		static readonly string[] sounds = { ".wav", ".ogg", ".mp3" };
-
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -52,8 +48,8 @@ namespace UnityEngine
 				string name = Path.GetFileNameWithoutExtension(file);
 				Object asset = null;
 				if (ext == ".txt" || ext == ".json") asset = new TextAsset(File.ReadAllText(file));
-				else if (Array.IndexOf(images, ext) >= 0) asset = systemTypeInstance == typeof(Sprite) ? (Object)new Sprite() : new Texture2D();
-				else if (Array.IndexOf(sounds, ext) >= 0) asset = new AudioClip();
+				else if (ext == ".png") asset = systemTypeInstance == typeof(Sprite) ? (Object)new Sprite() : new Texture2D();
+				else if (ext == ".wav") asset = new AudioClip();
 				if (asset != null && systemTypeInstance.IsInstanceOfType(asset))
 				{
 					asset.name = name;
@@ -135,19 +131,10 @@ namespace UnityEngine
 
 namespace UnityEngine.U2D
 {
-	/// <summary>Holds the sprites the host packs into it; an unknown name gives null.</summary>
+	/// <summary>No sprites are packed into it: every name gives null.</summary>
 	public class SpriteAtlas : Object
 	{
-		internal readonly List<Sprite> sprites = new List<Sprite>();
-
-		public Sprite GetSprite(string name)
-		{
-			foreach (var s in sprites)
-			{
-				if (s.name == name) return s;
-			}
-			return null;
-		}
+		public Sprite GetSprite(string name) { return null; }
 	}
 
 	public static class SpriteAtlasManager
@@ -160,5 +147,5 @@ namespace UnityEngine.U2D
 
 namespace UnityEngine.iOS
 {
-	public enum DeviceGeneration { Unknown = 0 }
+	public enum DeviceGeneration { }
 }

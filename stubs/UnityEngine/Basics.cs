@@ -20,8 +20,6 @@ namespace UnityEngine
 		}
 
 		internal static Vector2 Lerp(Vector2 a, Vector2 b, float t) { return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -58,16 +56,15 @@ namespace UnityEngine
 
 	public static class ColorUtility
 	{
-		/// <summary>Reads "#RRGGBB" or "#RRGGBBAA".</summary>
+		/// <summary>Reads "#RRGGBB".</summary>
 		public static bool TryParseHtmlString(string htmlString, out Color color)
 		{
 			color = new Color(0f, 0f, 0f, 0f);
 			if (htmlString == null || !htmlString.StartsWith("#")) return false;
 			string hex = htmlString.Substring(1);
 			uint v;
-			if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v)) return false;
-			if (hex.Length == 6) v = (v << 8) | 0xff;
-			color = new Color((v >> 24) / 255f, ((v >> 16) & 0xff) / 255f, ((v >> 8) & 0xff) / 255f, (v & 0xff) / 255f);
+			if (hex.Length != 6 || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v)) return false;
+			color = new Color((v >> 16) / 255f, ((v >> 8) & 0xff) / 255f, (v & 0xff) / 255f, 1f);
 			return true;
 		}
 	}
@@ -155,18 +152,16 @@ namespace UnityEngine
 
 	public sealed class ExecuteInEditMode : Attribute { }
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction { }
+	public sealed class Coroutine { }
 
-	public class AsyncOperation : YieldInstruction { }
+	public class AsyncOperation { }
 }
 
 namespace UnityEngine.SceneManagement

@@ -59,8 +59,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;

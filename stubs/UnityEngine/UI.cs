@@ -24,14 +24,12 @@ namespace UnityEngine.Events
 		object ICopiedEvent.CopyFor(Func<object, object> map)
 		{
 			var copy = (UnityEvent)Activator.CreateInstance(GetType());
-			foreach (var call in calls) copy.calls.Add(Rebind(call, map));
+			foreach (var call in calls)
+			{
+				object target = map(call.Target);
+				copy.calls.Add(target == call.Target ? call : (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, call.Method));
+			}
 			return copy;
-		}
-
-		internal static T Rebind<T>(T call, Func<object, object> map) where T : Delegate
-		{
-			object target = map(call.Target);
-			return target == call.Target ? call : (T)Delegate.CreateDelegate(typeof(T), target, call.Method);
 		}
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
@@ -42,16 +40,9 @@ namespace UnityEngine.Events
 		}
 	}
 
-	public abstract class UnityEvent<T0> : ICopiedEvent
+	public abstract class UnityEvent<T0>
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-
-		object ICopiedEvent.CopyFor(Func<object, object> map)
-		{
-			var copy = (UnityEvent<T0>)Activator.CreateInstance(GetType());
-			foreach (var call in calls) copy.calls.Add(UnityEvent.Rebind(call, map));
-			return copy;
-		}
 
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
 
@@ -64,19 +55,17 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-	public interface IEventSystemHandler { }
-
-	public interface IPointerClickHandler : IEventSystemHandler
+	public interface IPointerClickHandler
 	{
 		void OnPointerClick(PointerEventData eventData);
 	}
 
-	public interface IPointerDownHandler : IEventSystemHandler
+	public interface IPointerDownHandler
 	{
 		void OnPointerDown(PointerEventData eventData);
 	}
 
-	public interface IPointerUpHandler : IEventSystemHandler
+	public interface IPointerUpHandler
 	{
 		void OnPointerUp(PointerEventData eventData);
 	}
@@ -98,21 +87,19 @@ namespace UnityEngine.UI
 		public virtual Color color { get { return m_color; } set { m_color = value; } }
 	}
 
-	public class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		string m_text = "";
 
 		public virtual string text { get { return m_text; } set { m_text = value ?? ""; } }
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
 	}
 
-	public class RawImage : MaskableGraphic
+	public class RawImage : Graphic
 	{
 		public Texture texture { get; set; }
 	}
