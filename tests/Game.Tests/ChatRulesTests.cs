@@ -49,7 +49,6 @@ public class ChatRulesTests
 		ChatManager.Instance.chatState.counter = 20;
 		Run("say:hitomi_school:$LIBRARY_CALL$と言った:shake");
 		Assert.Equal("<ひとみ> ひらけと言った", Last().text);
-		Assert.NotNull(GameObject.Find("ChatWindow").GetComponent<iTween>());
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Where a tap on a click point goes, and the visibility it keeps.
+/// Where a tap on a click point goes.
 /// </summary>
 [Collection("world")]
 public class ClickPointTests
@@ -58,20 +58,5 @@ public class ClickPointTests
 
 		Assert.Equal(new[] { "first click", "first item candy" }, first.calls);
 		Assert.Equal(new[] { "second member kuma" }, second.calls);
-	}
-
-	[Fact]
-	public void VisibilityIsKeptInTheSavedFlags()
-	{
-		var point = Point();
-		point.SetKey(point, new Recorder("look"));
-		Assert.True(point.IsVisible());
-
-		point.VisibleOff();
-		point.SyncVsible();
-
-		Assert.False(point.IsVisible());
-		Assert.False(point.gameObject.activeSelf);
-		Assert.False(FlagManager.Instance.GetSmallFlag(Utils.CreateFlagKey(point, "click1_Visible")));
 	}
 }

@@ -4,8 +4,6 @@ using Xunit;
 /// <summary>Episode 7 (Landavan in the rain, and the Last place), played through the player to both endings.</summary>
 public class Episode7Tests
 {
-	/// <summary>A novel skipped as a user skips it; it jumps to the next scene.</summary>
-
 	/// <summary>From the start of Seventh_Game to the 2-choice panel.</summary>
 	public static readonly string[] ToChoice =
 	{

@@ -28,15 +28,6 @@ public class StartTests
 	}
 
 	[Fact]
-	public void AStartAfterTheOpeningLoadsTheSaveAndGoesToTheTitle()
-	{
-		var run = Played();
-		Assert.True(SaveFile.Read(run.SavePath).Big("PLAYED"));
-		string output = run.Play("", "wait 3.5");
-		Assert.Equal(new[] { "scene Splash", "scene Title" }, output.Lines()[..2]);
-	}
-
-	[Fact]
 	public void ADamagedSaveShowsTheLoadErrorAndItsButtonGoesOn()
 	{
 		var run = new PlayerRun();
@@ -131,6 +122,6 @@ public class StartTests
 		var data = SaveFile.Read(run.SavePath);
 		Assert.Equal("Second_Novel", data.unitySceneName);
 		Assert.True(data.Big("PLAYED"));
-		Assert.Contains("scene Title", run.Play("", "wait 3.5").Lines());
+		Assert.Equal(new[] { "scene Splash", "scene Title" }, run.Play("", "wait 3.5").Lines()[..2]);
 	}
 }
