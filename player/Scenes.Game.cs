@@ -62,7 +62,7 @@ public static partial class Scenes
 		memberManager.faceIconPrefab = IconPrefab<MemberIcon>("MemberIcon", (icon, press) => press.onLongPress.AddListener(icon.OnLongPress)).transform;
 		var placeMessage = Obj("PlaceMessage", managers);
 		Set(Add<MessageManager>(placeMessage), "textForPlace", Add<Text>(placeMessage));
-		// before ChatManager, as in the scene's order: on continue the place is restored before the saved chat replays
+		// before ChatManager: on continue the place is restored before the saved chat replays into it
 		var placeManager = Add<PlaceManager>(managers);
 		var chatManager = Add<ChatManager>(managers);
 		chatManager.nodeSayHuman1_Prefab = NodePrefab("SayNode", "Speak");
