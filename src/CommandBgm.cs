@@ -27,7 +27,7 @@ public class CommandBgm : ICommand
         float num = 0.0f;
         // An unparsable or null volume is caught and becomes 1.0; "0.5" plays at half.
         try {
-            num = float.Parse( volume );
+            num = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
         } catch {
             num = 1.0f;
         }

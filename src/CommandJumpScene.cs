@@ -32,6 +32,6 @@ public class CommandJumpScene : ICommand
 
         bool noFade = System.Convert.ToBoolean(fade);
         // time is the fade-out length in seconds; it is not used when noFade is true.
-        SingletonMonoBehaviour<ScenarioManager>.Instance.JumpScene ( next, float.Parse( time ), noFade );
+        SingletonMonoBehaviour<ScenarioManager>.Instance.JumpScene ( next, float.Parse( time, System.Globalization.CultureInfo.InvariantCulture ), noFade );
     }
 }

@@ -25,7 +25,7 @@ public class CommandSound : ICommand
 
         // An unparsable or null volume is caught and becomes 1.0, as in CommandBgm.
         try {
-            num = float.Parse( volume );
+            num = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
         }
         catch
         {

@@ -60,6 +60,6 @@ public class CommandUpdateImage : ICommand , IPreCommand
         // 第一引数に Texture 、第二引数にフェード時間を与えて Layer のテクスチャを上書きする
         layer.GetComponent<Layer>().UpdateTexture
                 ( SingletonMonoBehaviour<TextureResourceManager>.Instance.Load ( imageName ),
-                 float.Parse(timeString) );
+                 float.Parse(timeString, System.Globalization.CultureInfo.InvariantCulture) );
     }
 }

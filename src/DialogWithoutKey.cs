@@ -52,6 +52,8 @@ public class DialogWithoutKey : MonoBehaviour
 
 
         // ボタンクリックにイベント登録
+		yesButton.onClick.RemoveAllListeners();
+		noButton.onClick.RemoveAllListeners();
 		yesButton.onClick.AddListener(() => {
             OnClickYes();
         });

@@ -148,7 +148,7 @@ public interface ICommandChat
 				float vol;
 				try
 				{
-					vol = float.Parse( doFlag_lastPar );
+					vol = float.Parse( doFlag_lastPar, System.Globalization.CultureInfo.InvariantCulture );
 				}
 				catch
 				{

@@ -156,17 +156,17 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 	//アイテムパネルにアイコン追加
 	private Transform AddItemIcon(ItemInfo info, string key = null, bool noTutorial = false) {
 		Debug.Log("AddItem");
-		if (itemCount >= MAX_COUNT) {
-			ChatManager.Instance.ExecuteChatString(SystemMessageManager.Instance.GetMessageByKey("CANNOT_GETMORE_ITEM", string.Empty));
-			return null;
-		}
-
 		//unionできる前提
 		if (info.union) {
 			Transform tempTrans = itemPanel.Find(info.id);
 			if (tempTrans != null) {
 				return tempTrans;
 			}
+		}
+
+		if (itemCount >= MAX_COUNT) {
+			ChatManager.Instance.ExecuteChatString(SystemMessageManager.Instance.GetMessageByKey("CANNOT_GETMORE_ITEM", string.Empty));
+			return null;
 		}
 		// Without a key the icon goes to slot itemCount, which holds only while the filled slots
 		// stay packed from 1; RemoveIcon keeps them packed.
@@ -388,8 +388,8 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 	}
 
 	/// <summary>
-	/// Keeps the icon and its slot but swaps its info and saved slot value to toId; the icon's
-	/// GameObject keeps the name fromId.
+	/// Keeps the icon and its slot but swaps its info and saved slot value to toId; SetImage renames
+	/// the icon's GameObject to toId.
 	/// </summary>
 	public void ChangeInfo(string fromId, string toId) {
 		ItemIcon icon = GetIconById(fromId);

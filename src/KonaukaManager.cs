@@ -325,11 +325,12 @@ public class KonaukaManager : SingletonMonoBehaviour<KonaukaManager>
         // IS_KONAUKA_ON ならRETURNキーワードのチェック
         if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag("IS_KONAUKA_ON"))
         {
-            // Both keywords are checked against one condition: in default return mode, the call
-            // phrase is also matched by prefix against the default list.
+            // In default return mode, the call phrase is matched as its own mode says: by prefix
+            // against the default list, or the whole custom call word.
             if(SingletonMonoBehaviour<FlagManager>.Instance.GetKeyWord("KONAUKA_RETURN_WORD") == String.Empty)
             {
-                if (CheckKonaukaDefault("CALL_KONAUKA", arg))
+                string callWord = SingletonMonoBehaviour<FlagManager>.Instance.GetKeyWord("KONAUKA_CALL_WORD");
+                if (callWord == String.Empty ? CheckKonaukaDefault("CALL_KONAUKA", arg) : arg == callWord)
                 {
                     SingletonMonoBehaviour<SoundManager>.Instance.PlaySe("konauka", 1f, -1);
                 }

@@ -381,15 +381,14 @@ public class MemberManager : SingletonMonoBehaviour<MemberManager>
   public void RemoveIconById(string id)
   {
 
-    // Keys are copied to a list; the loop reads icon.info on every slot, so an empty slot met
-    // before the match throws.
+    // Keys are copied to a list; empty slots are passed over.
     var keys = new List<string>(memberIconArray.Keys);
     int next = 0;
     foreach (string key in keys)
     {
 
       var icon = memberIconArray[key];
-      if (icon.info.id == id)
+      if (icon != null && icon.info.id == id)
       {
         next = icon.slotNumber;
         break;
@@ -401,6 +400,8 @@ public class MemberManager : SingletonMonoBehaviour<MemberManager>
       return;
 
     RemoveIcon(next);
+    // As in ItemManager, the selection is dropped: the selected slot may now hold another member.
+    UnSelect();
     return;
   }
 

@@ -239,7 +239,11 @@ public class MobAnimeUI : MobAnimeUIBase
                 }
             }
         }
-        playing = false;
+        // A loop completes each cycle while it goes on, so only a one-shot ends the playing guard.
+        if (!trackEntry.Loop)
+        {
+            playing = false;
+        }
 
         // Set last, after the callback, so the callback still sees the animation as unplayed.
         SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag(keyPlayedBase + "_" + trackEntry.animation.name, true);

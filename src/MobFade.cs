@@ -149,6 +149,19 @@ public class MobFade : MobSimple, IFadeInOut
 
     public override void VisibleOff()
     {
+        // A fade still running stops with the object, so its lock is released here as its end
+        // would have done.
+        if (!string.IsNullOrEmpty(SingletonMonoBehaviour<FlagManager>.Instance.GetStateValue(keyFadeState)))
+        {
+            iTween.Stop(gameObject, "value");
+
+            var place = (PlaceManager)UnityEngine.Object.FindObjectOfType(typeof(PlaceManager));
+
+            if (place != null)
+            {
+                SingletonMonoBehaviour<PlaceManager>.Instance.UnlockAreaChange();
+            }
+        }
         SingletonMonoBehaviour<FlagManager>.Instance.SetStateValue(keyFadeState, string.Empty);
         SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag(keyVisible, false);
         image.color = new Color(image.color.r, image.color.g, image.color.b, 0f);

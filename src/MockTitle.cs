@@ -5,8 +5,8 @@ public class MockTitle : MonoBehaviour
 	[SerializeField] private bool LOAD;
 
 	/// <summary>
-	/// Runs in Awake so save data is ready before other objects start; a missing file creates new
-	/// data and leaves continue mode off.
+	/// Runs in Awake so save data is ready before other objects start; a missing or unreadable file
+	/// creates new data and leaves continue mode off.
 	/// </summary>
 	void Awake()
 	{
@@ -21,12 +21,13 @@ public class MockTitle : MonoBehaviour
 			
 			bool loadResult = SingletonMonoBehaviour<SaveLoadManager>.Instance.Load();
 
-			// A failed load replaces the data with fresh data, but continue mode is still switched
-			// on.
+			// A failed load replaces the data with fresh data and, as with no file, leaves continue
+			// mode off.
 			if(!loadResult)
 			{
 				Debug.Log("セーブデータ読み込み失敗。新たにデータを作成。"); 
 				SingletonMonoBehaviour<SaveLoadManager>.Instance.FirstTime();
+				return;
 			}
 			SingletonMonoBehaviour<GameManager>.Instance.CONTINUE_MODE = true;
 		}

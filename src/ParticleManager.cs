@@ -32,9 +32,9 @@ public class ParticleManager : SingletonMonoBehaviour<ParticleManager> {
     if ( Input.GetMouseButtonDown(0) ) {
 			
       Debug.Log(Input.mousePosition);
-      // Adds 10 units along the camera's forward axis to the screen point; for a perspective
-      // camera this is the depth at which the tap is placed in the world.
-      var v = _camera.ScreenToWorldPoint(Input.mousePosition + _camera.transform.forward * 10);
+      // Gives the screen point a z of 10: for a perspective camera, the depth in front of it at
+      // which the tap is placed in the world.
+      var v = _camera.ScreenToWorldPoint(Input.mousePosition + Vector3.forward * 10);
       
       tapEffect.transform.position = v;
       // One particle per tap; the same system is moved, so earlier particles keep their own

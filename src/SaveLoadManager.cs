@@ -205,14 +205,15 @@ public class SaveLoadManager : SingletonMonoBehaviour<SaveLoadManager> {
   }
 
   /// <summary>
-  /// FileMode.Create replaces any existing file. On an exception the stream is left open and false
-  /// is returned.
+  /// FileMode.Create replaces any existing file. On an exception false is returned; the file is
+  /// closed either way.
   /// </summary>
   public bool Save (string filePath){
     UnityEngine.Debug.Log("Save Path >> " + Application.persistentDataPath + "/" + filePath);
 
+    Stream stream = null;
     try {
-      Stream stream = File.Open(Application.persistentDataPath + "/" + filePath, FileMode.Create);
+      stream = File.Open(Application.persistentDataPath + "/" + filePath, FileMode.Create);
       BinaryFormatter bf = new BinaryFormatter();
       bf.Binder = new VersionDeserializationBinder();
       bf.Serialize(stream, data);
@@ -225,6 +226,7 @@ public class SaveLoadManager : SingletonMonoBehaviour<SaveLoadManager> {
       UnityEngine.Debug.Log(e);
       return false;
     } finally {
+      if (stream != null) stream.Close();
     }
   }
 

@@ -64,6 +64,9 @@ public class TextureResourceManager : SingletonMonoBehaviour<TextureResourceMana
                 return null;
             }
 
+            // The oldest entry makes room, so the list keeps Max textures.
+            m_textureList.RemoveAt( 0 );
+
             // Renamed so later Find calls match the name scenario commands use.
             texture.name = textureName;
         }
@@ -98,7 +101,7 @@ public class TextureResourceManager : SingletonMonoBehaviour<TextureResourceMana
     void OnEnable()
     {
         // 最大数の数だけテクスチャ用のインスタンスを作る
-        for ( int i = 0 ; i < Max ; i++ )
+        for ( int i = m_textureList.Count ; i < Max ; i++ )
         {
             // A 1x1 RGBA32 placeholder without mipmaps; Apply(false, true) uploads it and drops
             // the CPU copy, so it is no longer readable.
@@ -106,7 +109,7 @@ public class TextureResourceManager : SingletonMonoBehaviour<TextureResourceMana
 
             tmpTexture.Apply ( false, true );
 
-            // Runs on every enable and adds Max more entries each time.
+            // Fills the list up to Max, so a later enable adds nothing.
             m_textureList.Add( tmpTexture );
         }
     }

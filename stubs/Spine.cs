@@ -29,10 +29,10 @@ namespace Spine
 	{
 		public Animation animation;
 		public float trackEnd;
-		internal bool loop;
 		internal float animationLast = -1f;
 
 		public int TrackIndex { get; internal set; }
+		public bool Loop { get; internal set; }
 		public float TrackTime { get; set; }
 		public float AnimationEnd { get; set; }
 	}
@@ -61,7 +61,7 @@ namespace Spine
 				TrackIndex = trackIndex,
 				AnimationEnd = NominalLength,
 				trackEnd = loop ? float.PositiveInfinity : NominalLength,
-				loop = loop
+				Loop = loop
 			};
 			tracks[trackIndex] = entry;
 			if (Start != null) Start(entry);
@@ -78,7 +78,7 @@ namespace Spine
 				float last = entry.animationLast;
 				entry.TrackTime += delta;
 				entry.animationLast = entry.TrackTime;
-				bool complete = entry.loop
+				bool complete = entry.Loop
 					? (int)(entry.TrackTime / entry.AnimationEnd) > (int)(System.Math.Max(last, 0f) / entry.AnimationEnd)
 					: entry.TrackTime >= entry.AnimationEnd && last < entry.AnimationEnd;
 				if (complete && Complete != null && tracks.ContainsValue(entry)) Complete(entry);

@@ -152,7 +152,7 @@ namespace Lanvavan {
             // unparsable value gives full volume 1.0.
             float vol;
             try {
-                vol = float.Parse(count);
+                vol = float.Parse(count, System.Globalization.CultureInfo.InvariantCulture);
             } catch {
                 vol = 1.0f;
             }
@@ -646,11 +646,12 @@ namespace Lanvavan {
         public void ExecuteChatStringArray(string[] strs) {
             foreach (string st in strs) {
                 Debug.Log("<color=red>ExecuteChatStringArray </color>" + st);
-                // Unlike ExecuteChatString, this path does no $key$ substitution.
-                chatQueue.Enqueue(st);
+                // $key$ substitution as in ExecuteChatString, so skipped lines show their keywords.
+                string line = CheckHensuInMessage(st);
+                chatQueue.Enqueue(line);
                 //Command分解
                 char[] division = { ':' };
-                string[] array = st.Split(division);
+                string[] array = line.Split(division);
 
                 if (!LoadCommand(array)) {
                     //実在しない
@@ -737,16 +738,19 @@ namespace Lanvavan {
         private string CheckHensuInMessage(string line) {
             string result = line;
             //$xxx$
-            string pattern = @"\$(\S+)\$";
+            string pattern = @"\$(\S+?)\$";
             Regex regex = new Regex(pattern);
             Match match = regex.Match(line);
             if (match.Success) {
-                //マッチング部分取得
-                string key = match.Groups[1].ToString();
-                //キーワードを取得する
-                string keyWord = SingletonMonoBehaviour<FlagManager>.Instance.GetKeyWord(key);
-                //置換する
-                result = Regex.Replace(line, pattern, keyWord);
+                // Each $key$ is replaced with its own keyword.
+                result = regex.Replace(line, m => {
+                    //マッチング部分取得
+                    string key = m.Groups[1].ToString();
+                    //キーワードを取得する
+                    string keyWord = SingletonMonoBehaviour<FlagManager>.Instance.GetKeyWord(key);
+                    //置換する
+                    return keyWord;
+                });
             }
             return result;
         }

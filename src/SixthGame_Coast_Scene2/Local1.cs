@@ -52,8 +52,9 @@ namespace SixthGame_Coast_Scene2
 			
 			base.OnView ();
 			
-			// Once the bear has joined, click1 opens the dialog; before that it is a plain click.
-			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("JOIN_KUMA")) {
+			// Once the bear has joined, or the hut's lock is cut in Local1_1, click1 opens the
+			// dialog; before that it is a plain click.
+			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("JOIN_KUMA") || SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("UNLOCK_KOYA")) {
 				click1.SetState(state1_2);
 			}
 			

@@ -224,7 +224,6 @@ namespace UnityEngine
 
 		public Vector3 position { get; set; }
 		internal Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
-		public Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		internal Transform parent { get { return m_parent; } }
 

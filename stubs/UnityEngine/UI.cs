@@ -34,6 +34,8 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
 
+		public void RemoveAllListeners() { calls.Clear(); }
+
 		public void Invoke()
 		{
 			foreach (var call in calls.ToArray()) call();

@@ -49,6 +49,9 @@ public class ChatRulesTests
 		ChatManager.Instance.chatState.counter = 20;
 		Run("say:hitomi_school:$LIBRARY_CALL$と言った:shake");
 		Assert.Equal("<ひとみ> ひらけと言った", Last().text);
+		FlagManager.Instance.SetKeyWord("KONAUKA_CALL_WORD", "おいで");
+		Run("normal:$LIBRARY_CALL$と$KONAUKA_CALL_WORD$");
+		Assert.Equal("ひらけとおいで", Last().text);
 	}
 
 	[Fact]
@@ -77,10 +80,15 @@ public class ChatRulesTests
 		Assert.True(Shown("ItemPanel/candy"));
 		Assert.Equal("もらった", Last().text);
 		Run("removeItem:candy:なくした");
+		BottomPanelManager.Instance.ToggleItemPanelAndMemberPanel();
+		MemberManager.Instance.OnClickIcon(MemberManager.Instance.GetIconById("hitomi_school").info, 1);
 		Run("removeMember:hitomi_school:わかれた");
 		World.Wait(0.1f);
 		Assert.False(Shown("ItemPanel/candy"));
 		Assert.False(Shown("MemberPanel/hitomi_school"));
+		Assert.False(Shown("MemberPanel/MemberSlot1/Waku"));
+		Run("removeMember:hitomi_school:もういない");
+		Assert.Equal("もういない", Last().text);
 		Run("sound:act1:1:say:rumi:ねえ");
 		Assert.Contains("sound act1", output.ToString().Lines());
 		Assert.Equal("<るみ> ねえ", Last().text);
@@ -100,6 +108,23 @@ public class ChatRulesTests
 		string names = FlagManager.Instance.GetStateValue(Utils.CreateFlagKey(PlaceManager.Instance.Local, "kusaMob2_AnimeNames"));
 		Assert.Equal("click", names);
 		Assert.Equal("ゆれた", Last().text);
+	}
+
+	[Fact]
+	public void AOneShotAnimationHoldsOffTheNextOneUntilItEndsWhileALoopGoesOn()
+	{
+		Start();
+		ChatManager.Instance.SkipKaiwa();
+		PlaceManager.Instance.ChangeLocal("Local1");
+		var local = PlaceManager.Instance.Local;
+		var mob = local.transform.Find("kusaMob2").GetComponent<MobAnimeUI>();
+		mob.SetState(1, "sway", true);
+		World.Wait(0.5f);
+		mob.SetState(0, "first");
+		World.Wait(0.7f);
+		mob.SetState(0, "second");
+		World.Wait(1f);
+		Assert.True(FlagManager.Instance.GetSmallFlag(Utils.CreateFlagKey(local, "kusaMob2_Played_first")));
 	}
 
 	[Fact]

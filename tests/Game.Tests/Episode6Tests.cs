@@ -60,19 +60,19 @@ public class Episode6Tests
 		Assert.Equal("Seventh_Novel", SaveFile.Read(run.SavePath).unitySceneName);
 	}
 
-	/// <summary>No spot leads to the hut's lock: a save that stands there with the nipper shows it opens.</summary>
+	/// <summary>No spot leads to the hut's lock: a save that stands there with the nipper shows it opens the hut.</summary>
 	[Fact]
-	public void TheNipperCutsTheHutLockAndLeadsBackToTheHut()
+	public void TheNipperCutsTheHutLockAndOpensTheHut()
 	{
 		var run = PlayerRun.From(SaveFile.At("Sixth_Game", "Coast", "Scene2", "Local1_1", "nipper1"));
 		string output = run.Play("Sixth_Game --load", "wait 1", "click nipper1", "click click1", Output.Mark, "look",
-			"click click1", "click click1", Output.Mark, "look");
+			"click click1", "click click1", Output.Mark, "look", "click yesText", "wait 1");
 		string[] looks = output.Looks();
 		Assert.Contains("GameManagers/PlaceMessage: ニッパーで針金を切った。", looks[1].Lines());
 		Assert.DoesNotContain("ItemPanel/nipper1", looks[1]);
-		Assert.Contains("GameManagers/PlaceMessage: 古い木の小屋。勝手に入るのは気が引ける。", looks[2].Lines());
+		Assert.Contains("PlaceView/PlaceContent/Local1/dialog/titleText: 小屋の中に入る？", looks[2].Lines());
 		var saved = SaveFile.Read(run.SavePath);
-		Assert.Equal("Local1", saved.localName);
+		Assert.Equal("House", saved.placeName);
 		Assert.True(saved.smallKeys["UNLOCK_KOYA"] is bool b && b);
 	}
 }

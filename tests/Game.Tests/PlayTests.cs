@@ -48,6 +48,11 @@ public class PlayTests
 		Assert.Contains("UICanvas/ItemPanel/bin_a/Icon: ●", looks[2].Lines());
 		Assert.True(SaveFile.Read(run.SavePath).smallKeys["FirstGame_Landavan_Scene1.Local1_chat1"] is true);
 
+		string called = PlayerRun.From(SaveFile.At("Second_Game", "Library", "Scene1", "Main")).Play("Second_Game --load", "wait 1",
+			"longpress ChatWindow", "click ChatSkipDialogYes", "longpress ChatWindow", "type InputField だれかいますか", "click HatugenButton",
+			"longpress ChatWindow", "click ChatSkipDialogYes", "look");
+		Assert.Contains(Chat + "ActionNode(Clone)/Message: 奥の声「……『だれかいますか』？　だれか来てくれたの？　こっちよ、助けて！」", called.Lines());
+
 		string last = GameTests.Saved("Scene2", "Main", -260f, bag, "HITOMI_NOZOITA").Play("First_Game --load", "wait 1",
 			"click ChatWindow", "click ChatWindow", "click ChatWindow", "click ChatWindow", "click click2", "wait 5");
 		Assert.Contains("no click2", last.Lines());
