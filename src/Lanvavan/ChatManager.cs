@@ -332,8 +332,8 @@ namespace Lanvavan {
                     foreach (string line in comIlist) {
                         comList.Add(line);
                     }
-                    ChatInfo d = new ChatInfo(key, comList.ToArray());
-                    chatData[key] = d;
+                    ChatInfo info = new ChatInfo(key, comList.ToArray());
+                    chatData[key] = info;
                 }
             } finally {
                 IDisposable disposable = e as IDisposable;
@@ -361,15 +361,15 @@ namespace Lanvavan {
         /*
 		 * Chatコマンドリーダー
 		 */
-        private bool LoadCommand(string[] line) {
+        private bool LoadCommand(string[] fields) {
             //ドキュメントにあることを確認する
             foreach(ICommandChat command in m_commandList) {
-                // line[0] is the text before the first ':'. A string with no colon still has one
+                // fields[0] is the text before the first ':'. A string with no colon still has one
                 // element, so this index is always valid.
-                if(command.Tag == line[0]) {
+                if(command.Tag == fields[0]) {
                     //実在する
-                    Debug.Log("実在するCommand >> " + line);
-                    command.Command(line);
+                    Debug.Log("実在するCommand >> " + fields);
+                    command.Command(fields);
                     return true;
                 }
             }
@@ -612,27 +612,27 @@ namespace Lanvavan {
         }
 
         /*KAIWA集のシナリオ機能を強化するために独立*/
-        public void ExecuteChatString(string tmpStr) {
-            Debug.Log("ExecuteChatString >> " + tmpStr);
+        public void ExecuteChatString(string line) {
+            Debug.Log("ExecuteChatString >> " + line);
             // $key$ substitution happens before the split on ':', so a keyword value that contains
             // ':' changes how the line is parsed.
-            tmpStr = CheckHensuInMessage(tmpStr);
-            chatQueue.Enqueue(tmpStr);
+            line = CheckHensuInMessage(line);
+            chatQueue.Enqueue(line);
 
             //Command分解
             char[] division = { ':' };
-            string[] array = tmpStr.Split(division);
+            string[] fields = line.Split(division);
             
             // An unknown tag falls back to "normal" with only the text before the first ':'. For
             // example, "hello:world" writes "hello".
-            if (!LoadCommand(array)) {
+            if (!LoadCommand(fields)) {
                 //インタフェースで実装すると遅くなる
                 string[] command = new string[2];
                 command[0] = "normal";
-                command[1] = array[0];
-                foreach (ICommandChat ctmp in m_commandList) {
-                    if(ctmp.Tag == command[0]) {
-                        ctmp.Command(command);
+                command[1] = fields[0];
+                foreach (ICommandChat handler in m_commandList) {
+                    if(handler.Tag == command[0]) {
+                        handler.Command(command);
                     }
                 }
                 
@@ -643,26 +643,26 @@ namespace Lanvavan {
 
 
         /*KAIWA集のシナリオ機能を強化するために独立*/
-        public void ExecuteChatStringArray(string[] strs) {
-            foreach (string st in strs) {
-                Debug.Log("<color=red>ExecuteChatStringArray </color>" + st);
+        public void ExecuteChatStringArray(string[] lines) {
+            foreach (string raw in lines) {
+                Debug.Log("<color=red>ExecuteChatStringArray </color>" + raw);
                 // $key$ substitution as in ExecuteChatString, so skipped lines show their keywords.
-                string line = CheckHensuInMessage(st);
+                string line = CheckHensuInMessage(raw);
                 chatQueue.Enqueue(line);
                 //Command分解
                 char[] division = { ':' };
-                string[] array = line.Split(division);
+                string[] fields = line.Split(division);
 
-                if (!LoadCommand(array)) {
+                if (!LoadCommand(fields)) {
                     //実在しない
                     //いつものComandに入れてみる
                     string[] command = new string[2];
                     command[0] = "normal";
-                    command[1] = array[0];
+                    command[1] = fields[0];
                     //インタフェースで実装すると遅くなる
-                    foreach (ICommandChat ctmp in m_commandList) {                        
-                        if (ctmp.Tag == command[0]) {
-                            ctmp.Command(command);
+                    foreach (ICommandChat handler in m_commandList) {                        
+                        if (handler.Tag == command[0]) {
+                            handler.Command(command);
                         }
                     }
 
