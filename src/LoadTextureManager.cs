@@ -34,7 +34,6 @@ public class LoadTextureManager : SingletonMonoBehaviour<LoadTextureManager> {
 
 		Debug.Log("<color=red>"+imagePath+"</color>");
 
-		var texture2D = Resources.Load(imagePath, typeof(Sprite)) as Sprite;
-		return texture2D;
+		return Resources.Load(imagePath, typeof(Sprite)) as Sprite;
 	}
 }

@@ -55,9 +55,7 @@ public class TextureResourceManager : SingletonMonoBehaviour<TextureResourceMana
             texture = m_textureList[ 0 ];
 
             // textureName の名前を持つテクスチャを Resources から読み込んで m_texture に放り込む
-            Texture2D tmp = Resources.Load( "NovelImage/" + textureName ) as Texture2D;
-
-            texture = tmp;
+            texture = Resources.Load( "NovelImage/" + textureName ) as Texture2D;
 
             if( texture == null )
             {

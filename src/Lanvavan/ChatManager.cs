@@ -346,8 +346,7 @@ namespace Lanvavan {
 
             GameObject chatWindow = GameObject.Find("ChatWindow");
             Transform viewport = chatWindow.transform.Find("Viewport");
-            Transform tmp = viewport.Find("Content");
-            content = tmp.gameObject;
+            content = viewport.Find("Content").gameObject;
             scrollRect = chatWindow.GetComponent<ScrollRect>();
             GameObject UIGameObj = GameObject.Find("UI");
             chatOnMark = UIGameObj.transform.Find("ChatOnMark").gameObject;
@@ -524,8 +523,7 @@ namespace Lanvavan {
             Debug.Log("SetChatState >>> " + state.key);
             chatState = state;
             // Throws KeyNotFoundException if the key is not present in the loaded chat data.
-            string[] com = chatData[chatState.key].com;
-            chatState.com = com;
+            chatState.com = chatData[chatState.key].com;
         }
 
 
