@@ -24,16 +24,16 @@ public class CommandBgm : ICommand
         Debug.Log ("CommandBgm " + volume);
 
         // volume が設定されていなかった場合は 1.0 を入れる
-        float num = 0.0f;
+        float vol = 0.0f;
         // An unparsable or null volume is caught and becomes 1.0; "0.5" plays at half.
         try {
-            num = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
+            vol = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
         } catch {
-            num = 1.0f;
+            vol = 1.0f;
         }
         
-        Debug.Log ("CommandBgm " + num);
+        Debug.Log ("CommandBgm " + vol);
 
-        SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm (name, num, false );
+        SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm (name, vol, false );
     }
 }

@@ -19,7 +19,7 @@ public class CommandJumpScene : ICommand
         string next = command [ "next" ];
         string time = command [ "time" ];
         string clearUSN = command [ "clearUSN" ];
-        string fade = command [ "noFade" ];//noFade属性がついていたら、フェード挟まない
+        string noFadeString = command [ "noFade" ];//noFade属性がついていたら、フェード挟まない
 
         // When true, this empties the scene name that ScenarioManager stored in the save data at
         // scene start.
@@ -30,7 +30,7 @@ public class CommandJumpScene : ICommand
             SingletonMonoBehaviour<SaveLoadManager>.Instance.data.unitySceneName = string.Empty;
         }
 
-        bool noFade = System.Convert.ToBoolean(fade);
+        bool noFade = System.Convert.ToBoolean(noFadeString);
         // time is the fade-out length in seconds; it is not used when noFade is true.
         SingletonMonoBehaviour<ScenarioManager>.Instance.JumpScene ( next, float.Parse( time, System.Globalization.CultureInfo.InvariantCulture ), noFade );
     }

@@ -21,17 +21,17 @@ public class CommandSound : ICommand
         string volume = command ["volume"];
 
         // volume が設定されていなかった場合は 1.0 を入れる
-        float num = 0.0f;
+        float vol = 0.0f;
 
         // An unparsable or null volume is caught and becomes 1.0, as in CommandBgm.
         try {
-            num = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
+            vol = float.Parse( volume, System.Globalization.CultureInfo.InvariantCulture );
         }
         catch
         {
-            num = 1.0f;
+            vol = 1.0f;
         }
 
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySe( name, num, -1 );
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySe( name, vol, -1 );
     }
 }

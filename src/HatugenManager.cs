@@ -37,17 +37,17 @@ public class HatugenManager: SingletonMonoBehaviour<HatugenManager> {
 
 		// Each entry needs a string "id" and an "answer" list of strings; a repeated id replaces
 		// the earlier entry.
-		foreach (IDictionary member in jsonList) {
-			string id = (string)member["id"];
-			IList ans = (IList)member["answer"];
+		foreach (IDictionary item in jsonList) {
+			string id = (string)item["id"];
+			IList ans = (IList)item["answer"];
 
-			List<string> sss = new List<string>();
+			List<string> values = new List<string>();
 			foreach (string str in ans) {
-				sss.Add(str);
+				values.Add(str);
 				Debug.Log(id + " >> " + str);
 			}
 
-			HatugenInfo hatugenInfo = new HatugenInfo(id, sss.ToArray());
+			HatugenInfo hatugenInfo = new HatugenInfo(id, values.ToArray());
 			hatugenData[id] = hatugenInfo;
 		}
 		Resources.UnloadAsset(data);

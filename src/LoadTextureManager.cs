@@ -29,8 +29,8 @@ public class LoadTextureManager : SingletonMonoBehaviour<LoadTextureManager> {
 		// Only the part before the first '_' names the sprite: "door_open_2" loads "Image/door"; a
 		// missing sprite gives null.
 		char[] delimiterChars = { '_' };
-		string[] fl = name.Split(delimiterChars);
-		string imagePath = "Image/" + fl[0];
+		string[] nameParts = name.Split(delimiterChars);
+		string imagePath = "Image/" + nameParts[0];
 
 		Debug.Log("<color=red>"+imagePath+"</color>");
 

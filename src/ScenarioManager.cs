@@ -95,16 +95,16 @@ public class ScenarioManager : SingletonMonoBehaviour<ScenarioManager>
         if (!openingNovel)
         {
             // FlagManager が見つければフラグの初期化
-            FlagManager flag = (FlagManager)FindObjectOfType(typeof(FlagManager));
+            FlagManager flagManager = (FlagManager)FindObjectOfType(typeof(FlagManager));
             // Play data is reset only if a FlagManager is present in the loaded scenes.
-            if (flag)
+            if (flagManager)
             {
                 SingletonMonoBehaviour<FlagManager>.Instance.InitPlayData();
             }
 
             // セーブデータが見つかったらシーンを保存
-            SaveLoadManager save = (SaveLoadManager)FindObjectOfType(typeof(SaveLoadManager));
-            if (save)
+            SaveLoadManager saveLoadManager = (SaveLoadManager)FindObjectOfType(typeof(SaveLoadManager));
+            if (saveLoadManager)
             {
                 // Records this scene in the save data; a jump with clearUSN empties it again.
                 SingletonMonoBehaviour<SaveLoadManager>.Instance.data.unitySceneName = SceneManager.GetActiveScene().name;
