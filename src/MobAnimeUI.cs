@@ -100,23 +100,23 @@ public class MobAnimeUI : MobAnimeUIBase
                     String[] words = txt.Split(delimiterChars);
 
 
-                    int param1;
-                    bool param2;
-                    bool param3;
+                    int slotNumber;
+                    bool loop;
+                    bool areaLock;
 
                     // Throws if the stored slot is not an integer or fewer than three parts are
                     // stored.
-                    param1 = int.Parse(words[0]);
+                    slotNumber = int.Parse(words[0]);
 
-                    if (words[1] == "True") param2 = true;
-                    else param2 = false;
+                    if (words[1] == "True") loop = true;
+                    else loop = false;
 
-                    if (words[2] == "True") param3 = true;
-                    else param3 = false;
+                    if (words[2] == "True") areaLock = true;
+                    else areaLock = false;
 
                     // callByContinue = true, so animations already played jump to their last frame
                     // instead of playing again.
-                    SetState(param1, anme, param2, param3, true);
+                    SetState(slotNumber, anme, loop, areaLock, true);
                    
                 }
 
