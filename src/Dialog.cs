@@ -45,11 +45,11 @@ public class Dialog : MonoBehaviour
     public void SetKey(object obj, Action callback)
     {
 
-        var tmp = Utils.CreateFlagKey(obj, name);
-        keyVisible = tmp + "_Visible";
-        keyDone = tmp + "_Done";
+        var baseKey = Utils.CreateFlagKey(obj, name);
+        keyVisible = baseKey + "_Visible";
+        keyDone = baseKey + "_Done";
 
-        var minfo = SingletonMonoBehaviour<MessageManager>.Instance.GetInfo(tmp);
+        var minfo = SingletonMonoBehaviour<MessageManager>.Instance.GetInfo(baseKey);
         var yinfo = SingletonMonoBehaviour<SystemMessageManager>.Instance.GetInfo("DIALOG_YES");
         var ninfo = SingletonMonoBehaviour<SystemMessageManager>.Instance.GetInfo("DIALOG_NO");
 
