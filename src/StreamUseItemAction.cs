@@ -51,7 +51,7 @@ public class StreamUseItemAction : NormalAction
 
 	bool completeStream;
 	bool resultStream;
-	bool flg = false;
+	bool answerResultKeysCreated = false;
 
 	public StreamUseItemAction(Hashtable parameters) : base(parameters)
 	{
@@ -70,7 +70,7 @@ public class StreamUseItemAction : NormalAction
 	private void CreateAnswerResultKey()
 	{
 		Debug.Log("<color=red>CreateAnswerResultKey</color>");
-		if (flg)
+		if (answerResultKeysCreated)
 		{
 			return;
 		}
@@ -79,7 +79,7 @@ public class StreamUseItemAction : NormalAction
 			string key_number = key+"#"+i;
 			answerResultKeys.Add(key_number);
 		}
-		flg = true;
+		answerResultKeysCreated = true;
 	}
 
 	private void ClearAnswerResult()
