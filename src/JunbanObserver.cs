@@ -104,15 +104,15 @@ public class JunbanObserver
 
 	private bool CheckAnswer()
 	{
-		string[] array = answer.GetArray();
+		string[] clicks = answer.GetArray();
 		// Fewer clicks than idList.Count never match.
-		if (array.Length != idList.Count)
+		if (clicks.Length != idList.Count)
 		{
 			return false;
 		}
 		for (int i = 0; i < idList.Count; i++)
 		{
-			if (!array[i].Equals(idList[i]))
+			if (!clicks[i].Equals(idList[i]))
 			{
 				return false;
 			}

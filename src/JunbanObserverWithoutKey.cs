@@ -57,14 +57,14 @@ public class JunbanObserverWithoutKey
 
 	private bool CheckAnswer()
 	{
-		string[] array = answer.GetArray();
-		if (array.Length != idList.Count)
+		string[] clicks = answer.GetArray();
+		if (clicks.Length != idList.Count)
 		{
 			return false;
 		}
 		for (int i = 0; i < idList.Count; i++)
 		{
-			if (!array[i].Equals(idList[i]))
+			if (!clicks[i].Equals(idList[i]))
 			{
 				return false;
 			}
