@@ -335,7 +335,7 @@ public class MobAnimeUI : MobAnimeUIBase
                     SingletonMonoBehaviour<FlagManager>.Instance.SetSmallFlag(keyPlayedBase + "_" + name, false);
                     anime.AnimationState.ClearTrack(slotNumber);
 
-                    var track = anime.AnimationState.SetAnimation(slotNumber, name, loop);
+                    anime.AnimationState.SetAnimation(slotNumber, name, loop);
                     playing = true;
                 }
 
@@ -350,7 +350,7 @@ public class MobAnimeUI : MobAnimeUIBase
                 // Clearing the track first makes Spine start the animation from the beginning.
                 anime.AnimationState.ClearTrack(slotNumber);
 
-                var track = anime.AnimationState.SetAnimation(slotNumber, name, loop);
+                anime.AnimationState.SetAnimation(slotNumber, name, loop);
                 playing = true;
 
             }

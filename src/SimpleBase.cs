@@ -119,7 +119,7 @@ public abstract class SimpleBase : MonoBehaviour
 
 			Color color;
 			// A failed parse leaves color at default black, but the alpha of 0.5 is still applied.
-			bool ret= ColorUtility.TryParseHtmlString("#" + leader.color, out color);
+			ColorUtility.TryParseHtmlString("#" + leader.color, out color);
 
 			image.color = new Color(color.r, color.g, color.b, 0.5f);
 		}
