@@ -80,8 +80,7 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 		while (!SceneManager.GetSceneByName("UICanvas").isLoaded) {
 			yield return null;
 		}
-		GameObject tmp = GameObject.Find("ItemPanel");
-		itemPanel = tmp.transform;
+		itemPanel = GameObject.Find("ItemPanel").transform;
 
 		GameObject slot1obj = GameObject.Find("ItemSlot1");
 		slot1 = slot1obj.GetComponent<ItemSlot>();
@@ -256,8 +255,7 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 	public Transform SetItemByIdWithSlotKey(string id, string key) {
 		Debug.Log("   SetItemByIdWithSlotKey");
 		ItemInfo info = itemData[id];
-		Transform ret = AddItemIcon(info, key, true);
-		return ret;
+		return AddItemIcon(info, key, true);
 	}
 
 	//------------------------

@@ -201,13 +201,12 @@ public class KonaukaManager : SingletonMonoBehaviour<KonaukaManager>
     bool CheckKonaukaDefault(string key,string input)
     {
         Debug.Log("KonaukaManager::CheckkonaukaDefault()");
-        string tmpKey = key;
         foreach (var act in konaukaHatugenData)
         {
             Debug.Log(act.Key + " " + act.Value);
-            if (act.Key == tmpKey)
+            if (act.Key == key)
             {
-                string[] lst = (act.Value as HatugenInfo).values;
+                string[] lst = act.Value.values;
                 foreach (string s in lst)
                 {
                     Debug.Log(s);
@@ -231,7 +230,7 @@ public class KonaukaManager : SingletonMonoBehaviour<KonaukaManager>
             Debug.Log(act.Key + " " + act.Value);
             if (act.Key == key)
             {
-                string[] lst = (act.Value as HatugenInfo).values;
+                string[] lst = act.Value.values;
                 // Returns the first phrase listed for the key; an entry with an empty "value"
                 // array throws here, and an unknown key gives null.
                 return lst[0];

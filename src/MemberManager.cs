@@ -295,9 +295,7 @@ public class MemberManager : SingletonMonoBehaviour<MemberManager>
     Debug.Log("   SetMemberByID");
     Lanvavan.MemberInfo info = memberData[id];
 
-    bool ret = AddMemberIcon(info, key);
-
-    return ret;
+    return AddMemberIcon(info, key);
   }
 
 

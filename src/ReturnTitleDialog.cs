@@ -28,7 +28,7 @@ public class ReturnTitleDialog : MonoBehaviour
 	public void OnClickTitle()
 	{
 		// The scene changes only after the two-second fade finishes.
-		SingletonMonoBehaviour<TransitionManager>.Instance.FadeOut(2f, new System.Action(OnCompleteFadeOut_GoTitle));	
+		SingletonMonoBehaviour<TransitionManager>.Instance.FadeOut(2f, OnCompleteFadeOut_GoTitle);	
 	}
 
 	public void OnCompleteFadeOut_GoTitle()
