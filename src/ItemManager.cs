@@ -221,8 +221,8 @@ public class ItemManager : SingletonMonoBehaviour<ItemManager> {
 		}
 
 		//メッセージ報告分岐
-		bool ret2 = ChatManager.Instance.WithMessageChatMessage(key);
-		if (!ret2) {
+		bool isModify = ChatManager.Instance.WithMessageChatMessage(key);
+		if (!isModify) {
 			Debug.Log("システムメッセージを使用");
 			ChatManager.Instance.ExecuteChatString("withMes:" + SystemMessageManager.Instance.GetMessageByKey("SET_ITEM", info.name));
 		}

@@ -381,23 +381,23 @@ public class MemberManager : SingletonMonoBehaviour<MemberManager>
 
     // Keys are copied to a list; empty slots are passed over.
     var keys = new List<string>(memberIconArray.Keys);
-    int next = 0;
+    int slotNum = 0;
     foreach (string key in keys)
     {
 
       var icon = memberIconArray[key];
       if (icon != null && icon.info.id == id)
       {
-        next = icon.slotNumber;
+        slotNum = icon.slotNumber;
         break;
       }
     }
 
     // No member with that id is in the party.
-    if (next == 0)
+    if (slotNum == 0)
       return;
 
-    RemoveIcon(next);
+    RemoveIcon(slotNum);
     // As in ItemManager, the selection is dropped: the selected slot may now hold another member.
     UnSelect();
     return;
