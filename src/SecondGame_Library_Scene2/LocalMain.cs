@@ -130,12 +130,12 @@ namespace SecondGame_Library_Scene2 {
 			librarianMob.SetKey(this);
 			clearSheetMob.SetKey(this);
 
-			Dictionary<string, System.Action> dic = 
+			Dictionary<string, System.Action> onAnimeEndFunc = 
 				new Dictionary <string, System.Action> {
 				{"useMop", this.DanballAnimeCallBack}
 			};
 
-			tanakaMob.SetKey(this, dic);
+			tanakaMob.SetKey(this, onAnimeEndFunc);
 
 		}
 

@@ -230,7 +230,7 @@ namespace SecondGame_Rouka2_Scene1 {
 
 			// The keys must match the animation names passed to doorMob.SetState, or the end
 			// callbacks will never run.
-			Dictionary<string, System.Action> dic = 
+			Dictionary<string, System.Action> onAnimeEndFunc = 
 				new Dictionary <string, System.Action> {
 				{"OpenLeft", this.OpenLeftDoorAnimeEnd},
 				{"CloseLeft", this.CloseLeftDoorAnimeEnd},
@@ -254,7 +254,7 @@ namespace SecondGame_Rouka2_Scene1 {
 			click4.SetKey( this, new UseAction(actionSet10), state4_2);
 			area1.SetKey( this, new ChangeAreaAction(actionSet4) );
 
-			doorMob.SetKey(this, dic);
+			doorMob.SetKey(this, onAnimeEndFunc);
 			dogMob.SetKey(this);
 			posterMob.SetKey(this);
 			clearSheet_aMob.SetKey(this);

@@ -112,10 +112,10 @@ public class XXX : LocalBase
 		if(ans.Length != 4){
 			return;
 		}
-		string s = string.Join("", ans);
-		Debug.Log(s);
+		string ansText = string.Join("", ans);
+		Debug.Log(ansText);
 		// The order must be 2, 3, 4, 1. For example, clicks 2, 3, 4, 1 join to "2341".
-		if(s == "2341"){
+		if(ansText == "2341"){
 			CorrectAnswerFunc();
 		}
 	}
