@@ -3,6 +3,10 @@ using System.Collections;
 using UnityEngine;
 
 namespace SecondGame_Library_Scene1 {
+	/// <summary>
+	/// Scene logic for the first library view: start shelf, the shelf that takes the book, and
+	/// the hidden boarded-up passage to Local2.
+	/// </summary>
 	public class LocalMain : LocalBase
 	{
 
@@ -13,10 +17,6 @@ namespace SecondGame_Library_Scene1 {
 		public ClickPoint click5; // 板バリ隠し
 
 		public MobSimple librarianMob;
-		/// <summary>
-		/// Scene logic for the first library view: start shelf, the shelf that takes the book, and
-		/// the hidden boarded-up passage to Local2.
-		/// </summary>
 		public MobSimple booksMob;
 
 		private ChatState chat1;
