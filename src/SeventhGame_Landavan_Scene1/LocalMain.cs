@@ -112,7 +112,7 @@ namespace SeventhGame_Landavan_Scene1
 					{ "obj", this }
 				};
             // Using omori_a on click3 plays chat2, and its callback shows the choice panel.
-            var state2_1_0 = new Hashtable()
+            var state3_0_0 = new Hashtable()
             {
                 { "target", click3 },
                 { "obj", this },
@@ -135,7 +135,7 @@ namespace SeventhGame_Landavan_Scene1
             );
             click3.SetKey(this, new IClickState[]
 			  	{
-			  		new UseAction( state2_1_0 )
+			  		new UseAction( state3_0_0 )
 				}
             );
 

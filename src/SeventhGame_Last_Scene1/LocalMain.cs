@@ -107,7 +107,7 @@ namespace SeventhGame_Last_Scene1
                 { "useChat", lastChat }
 			};
 			// click3 only ever has this single plain look state.
-			var state2_2_0 = new Hashtable()
+			var state3_0_0 = new Hashtable()
 			{
 				{ "target", click3 },
 				{ "obj", this }
@@ -136,7 +136,7 @@ namespace SeventhGame_Last_Scene1
 
             click3.SetKey(this, new IClickState[]
                 {
-                    new NormalAction(state2_2_0)
+                    new NormalAction(state3_0_0)
                 }
             );
 
