@@ -72,8 +72,7 @@ namespace FifthGame_Coast_Scene1
 			Debug.Log ("LocalMain::OnView()");
 			base.OnView ();
 
-			// Offset 320 places the return view on the Main local, matching Main's own -320 on its
-			// left arrow.
+			// The return arrow leads back to the Main local at offset 320.
 			SingletonMonoBehaviour<PlaceManager>.Instance.SetReturnArrow (Util.ChangeAreaType.local, null, null, "Main", 320f);
 
 			SingletonMonoBehaviour<PlaceManager>.Instance.CheckArrowsVisible ();

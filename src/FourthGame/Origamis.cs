@@ -53,7 +53,7 @@ namespace FourthGame
 
 
             // The flag names must match the "clickFlag" values set by the pickup spots, such as
-            // GET_ORIGAMI_A in MyRoom1 and GET_ORIGAMI_B in MyRoom Scene2.
+            // GET_ORIGAMI_A in MyRoom Scene1 and GET_ORIGAMI_B in MyRoom Scene2.
             if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag("GET_ORIGAMI_A"))
             {
                 origamiAMob.VisibleOn();

@@ -87,7 +87,7 @@ namespace SixthGame_Coast_Scene1
 			
 			SingletonMonoBehaviour<SoundManager>.Instance.PlayBgm("sea15loop", 0.3f, false);
 			
-			// GET_MONSHO comes from picking up the small hammer in Local2; returning here with it
+			// GET_MONSHO comes from picking up the small hammer in Scene2; returning here with it
 			// set starts the bear-joining chat, which StartChat runs only until it has ended once.
 			if (SingletonMonoBehaviour<FlagManager>.Instance.GetSmallFlag ("GET_MONSHO")) {
 				SingletonMonoBehaviour<ChatManager>.Instance.StartChat(chat2);
